@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public static class EventExtensions
+{
+	/// <summary>
+	/// Raises the event with empty arguments; does nothing when it has no handlers.
+	/// </summary>
+	public static void SafeInvoke(this System.EventHandler self, object obj)
+	{
+		if(self != null)
+		{
+			self(obj, System.EventArgs.Empty);
+		}
+	}
+
+	public static void SafeInvoke<T>(this System.EventHandler<T> self, object obj, T t) where T : System.EventArgs
+	{
+		if(self != null)
+		{
+			self(obj, t);
+		}
+	}
+}

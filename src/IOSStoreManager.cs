@@ -1,0 +1,6 @@
+using UnityEngine;
+using Models;
+
+public class IOSStoreManager : MonoBehaviour {
+
+}

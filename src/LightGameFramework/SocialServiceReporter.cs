@@ -1,0 +1,58 @@
+using UnityEngine;
+
+namespace LightGameFramework
+{
+    /// <summary>
+    /// Social service reporter.
+    /// </summary>
+    public class SocialServiceReporter : MonoBehaviour
+    {
+        /// <summary>
+        /// Prefix for the localization keys. For example, "Line" gives "Line.PostSuccess.Title" and
+        /// "Line.PostSuccess.Message".
+        /// </summary>
+        [SerializeField]
+        private string snsKey;
+
+        private SNSButton service;
+
+        private void Start()
+        {
+            service = GetComponent<SNSButton>();
+            // Without an SNSButton on the same GameObject, no result messages are shown.
+            if(service != null)
+            {
+                service.OnPostSucceded += OnPostSucceeded;
+                service.OnPostFailed += OnPostFailed;
+            }
+        }
+
+        private void Destroy()
+        {
+            if(service != null)
+            {
+                service.OnPostSucceded -= OnPostSucceeded;
+                service.OnPostFailed -= OnPostFailed;
+            }
+        }
+
+        private void OnPostSucceeded()
+        {
+            ShowMessageWithBaseKey(snsKey + ".PostSuccess");
+        }
+
+        private void OnPostFailed()
+        {
+            ShowMessageWithBaseKey(snsKey + ".PostFail");
+        }
+
+        private void ShowMessageWithBaseKey(string baseKey)
+        {
+            CommonDialogue.ShowMessageWithKey(
+                baseKey + ".Title",
+                baseKey + ".Message",
+                "CommonDialogue.OK"
+            );
+        }
+    }
+}

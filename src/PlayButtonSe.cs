@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class PlayButtonSe : PlaySe {
+  void OnClick() {
+    Debug.Log("OnClick");
+    SetMute(mute);
+    Play();
+  }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class SettingButton : MonoBehaviour {
+  public void OnClick() {
+    Debug.Log("SettingButton Click");
+  }
+}

@@ -1,0 +1,50 @@
+using System;
+using UnityEngine;
+
+namespace UnityUtility
+{
+    /// <summary>
+    /// Deactivates this object until the set date. Only ignoreOnAndroid is checked before the date
+    /// test.
+    /// </summary>
+    public class DisableBeforeDate : MonoBehaviour
+    {
+        [SerializeField]
+        private bool ignoreOnAndroid = false;
+
+        [SerializeField]
+        private bool ignoreOnIOS = false;
+
+        [SerializeField]
+        private int enableYear = 0;
+        [SerializeField]
+        private int enableMonth = 0;
+        [SerializeField]
+        private int enableDay = 0;
+
+        private DateTime EnableDate
+        {
+            get
+            {
+                // With the default zero values the DateTime constructor throws, so a year, month
+                // and day must be set.
+                return new DateTime(enableYear, enableMonth, enableDay);
+            }
+        }
+
+        private void Awake()
+        {
+            if (ignoreOnAndroid == false)
+            {
+                Execute();
+            }
+        }
+
+        private void Execute()
+        {
+            // The object becomes active on the enable date itself.
+            var isActive = EnableDate <= DateTime.Today;
+            gameObject.SetActive(isActive);
+        }
+    }
+}
