@@ -5,8 +5,8 @@ using Models;
 using UnionAssets.FLE;
 
 public class AndroidStoreManager : MonoBehaviour {
-  const string DOUBLE_EXP_ID = "com.miveno.corporateslave.iaps.doubleexp";
-  const string PURCHASE_CHARGE_ID = "com.miveno.corporateslave.iaps_charge";
+  public const string DOUBLE_EXP_ID = "com.miveno.corporateslave.iaps.doubleexp";
+  public const string PURCHASE_CHARGE_ID = "com.miveno.corporateslave.iaps_charge";
 
   IEnumerator Start() {
     yield return null;

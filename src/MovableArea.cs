@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using UnityEngine;
-using LSLibrary.ES2;
 
 [RequireComponent(typeof(MeshFilter))]
 public class MovableArea : MonoBehaviour {

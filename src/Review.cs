@@ -14,7 +14,7 @@ public class Review : MonoBehaviour {
 	const string ANDROID_STORE_URL_BASE = "market://details?id=";
 	
 	// Interstitial
-	[ObdeNex.AttributeLoader.TagComponent ("Interstitial")]
+	[LSLibrary.AttributeLoader.TagComponent ("Interstitial")]
 	Ad.Interstitial interstitial;
 	
 	// MainStory

@@ -19,7 +19,7 @@ namespace Ad {
 		[SerializeField]
 		AutoDestroyInterstitial movePrefab;
 		// Review
-		[ObdeNex.AttributeLoader.TagComponent ("Review")]
+		[LSLibrary.AttributeLoader.TagComponent ("Review")]
 		Review review;
 
 		DateTime lastTime;

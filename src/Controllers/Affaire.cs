@@ -2,7 +2,7 @@ using System;
 
 using UnityEngine;
 using UnityEngine.UI;
-using LSLib = ObdeNex.AttributeLoader;
+using LSLib = LSLibrary.AttributeLoader;
 using Views;
 using UnityUtility;
 using Models;

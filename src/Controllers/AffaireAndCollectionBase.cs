@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using LSLib = ObdeNex.AttributeLoader;
+using LSLib = LSLibrary.AttributeLoader;
 using Models;
 using Views;
 using UnityUtility;
@@ -29,7 +29,7 @@ namespace Controllers {
 		[LSLib.TagComponent ("IconManager")]
 		IconManager iconManager;
 		[LSLib.TagComponent ("RandomStory")]
-		RandomStory randomStory;
+		Views.RandomStory randomStory;
 
 		// Functions
 		virtual protected void Start () {

@@ -1,4 +1,4 @@
-using ObdeNex.AttributeLoader;
+using LSLibrary.AttributeLoader;
 using System.Collections;
 using UnityEngine;
 using SmoothMoves;

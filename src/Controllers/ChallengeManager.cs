@@ -3,7 +3,7 @@ using System.Collections;
 
 using UnityEngine;
 using Miveno.GoogleAds;
-using LSLib = ObdeNex.AttributeLoader;
+using LSLib = LSLibrary.AttributeLoader;
 using UnityUtility;
 using Models;
 using Views;
@@ -40,7 +40,7 @@ namespace Controllers {
 		[LSLib.ChildComponent ("Black", true)]
 		UnityEngine.UI.Image black;
 		[LSLib.TagComponent ("RandomStory")]
-		RandomStory randomStory;
+		Views.RandomStory randomStory;
 		
 		// Result
 		DialogResult startResult;

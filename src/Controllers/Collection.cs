@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using LSLib = ObdeNex.AttributeLoader;
+using LSLib = LSLibrary.AttributeLoader;
 using UnityUtility;
 using Models;
 

@@ -1,5 +1,5 @@
 using GoogleFu;
-using ObdeNex.AttributeLoader;
+using LSLibrary.AttributeLoader;
 using System;
 using System.Collections;
 using UnityEngine;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using Ad;
-using ObdeNex.AttributeLoader;
+using LSLibrary.AttributeLoader;
 using Models;
 using GoogleFu;
 using SmoothMoves;

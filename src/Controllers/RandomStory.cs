@@ -1,5 +1,5 @@
 using GoogleFu;
-using ObdeNex.AttributeLoader;
+using LSLibrary.AttributeLoader;
 using Models;
 using System.Collections;
 using System.Collections.Generic;

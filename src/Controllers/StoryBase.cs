@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Text;
-using ObdeNex.AttributeLoader;
+using LSLibrary.AttributeLoader;
 using Models;
 using UnityEngine;
 using UnityEngine.UI;

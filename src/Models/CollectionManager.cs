@@ -1,7 +1,7 @@
 namespace Models
 {
 	using UnityEngine;
-	using ObdeNex.AttributeLoader;
+	using LSLibrary.AttributeLoader;
 	using Controllers;
 	using GoogleFu;
 	
@@ -37,7 +37,7 @@ namespace Models
 		{
 			// Office entries unlock on an exact stage match, so each fires only on the stage it
 			// names; stage 1 is added by the Player constructor.
-			foreach (CollectionRow row in Collection.Instance.GetCollection(CollectionCondition.Office))
+			foreach (CollectionRow row in GoogleFu.Collection.Instance.GetCollection(CollectionCondition.Office))
 			{
 				if (Player.Stage == row._conditionvalue)
 				{
@@ -48,7 +48,7 @@ namespace Models
 		
 		private void HandleUpdateStaffSpawnCount(object sender, System.EventArgs e)
 		{
-			foreach (CollectionRow row in Collection.Instance.GetCollection(CollectionCondition.StaffCount))
+			foreach (CollectionRow row in GoogleFu.Collection.Instance.GetCollection(CollectionCondition.StaffCount))
 			{
 				// Uses >= so every threshold at or below the current spawn count unlocks;
 				// AddCollection ignores rows already added, so repeats are harmless.
@@ -61,7 +61,7 @@ namespace Models
 		
 		private void HandleUpdateStaffList(object sender, Player.StaffEventArgs e)
 		{
-			foreach (CollectionRow row in Collection.Instance.GetCollection(CollectionCondition.StaffRelease))
+			foreach (CollectionRow row in GoogleFu.Collection.Instance.GetCollection(CollectionCondition.StaffRelease))
 			{
 				// Matches the row name against the collection id, while the click and fail
 				// handlers compare the enum Id as a string.
@@ -74,7 +74,7 @@ namespace Models
 		
 		private void HandleUpdateStaffClickCount(object sender, Player.StaffEventArgs e)
 		{
-			foreach (CollectionRow row in Collection.Instance.GetCollection(CollectionCondition.StaffClickCount))
+			foreach (CollectionRow row in GoogleFu.Collection.Instance.GetCollection(CollectionCondition.StaffClickCount))
 			{
 				if (e.staff.Id.ToString() == row._id)
 				{
@@ -90,7 +90,7 @@ namespace Models
 		
 		private void HandleStaffBankrupt(object sender, Player.StaffEventArgs e)
 		{
-			foreach (CollectionRow row in Collection.Instance.GetCollection(CollectionCondition.StaffFail))
+			foreach (CollectionRow row in GoogleFu.Collection.Instance.GetCollection(CollectionCondition.StaffFail))
 			{
 				if (e.staff.Id.ToString() == row._id)
 				{
@@ -101,7 +101,7 @@ namespace Models
 		
 		private void HandleUpdateChallenges(object sender, Player.ChallengesEventArgs e)
 		{
-			foreach (CollectionRow row in Collection.Instance.GetCollection(CollectionCondition.ChallengeRelease))
+			foreach (CollectionRow row in GoogleFu.Collection.Instance.GetCollection(CollectionCondition.ChallengeRelease))
 			{
 				if (e.row.GetName() == row._id)
 				{
@@ -112,7 +112,7 @@ namespace Models
 		
 		private void HandleChallengeBankrupt(object sender, System.EventArgs e)
 		{
-			foreach (CollectionRow row in Collection.Instance.GetCollection(CollectionCondition.ChallengeFail))
+			foreach (CollectionRow row in GoogleFu.Collection.Instance.GetCollection(CollectionCondition.ChallengeFail))
 			{
 				// Reads the challenge from challengeManager because this event carries no row.
 				if (challengeManager.Row.GetName() == row._id)

@@ -5,7 +5,7 @@ namespace Models
 	using System.Xml.Serialization;
 	using System.Collections.Generic;
 	using UnityEngine;
-	using ObdeNex.AttributeLoader;
+	using LSLibrary.AttributeLoader;
 	using UnityUtility;
 	using GoogleFu;
 	

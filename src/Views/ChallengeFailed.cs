@@ -71,8 +71,8 @@ namespace Views
 			// Deferred until the chain ends so the screenshot captures the finished banner.
 			chain.setOnCompleteHandler((t) =>
 			{
-				var message = Localize.SharedInstance.GetText(GoogleFu.Localize.rowIds.SnsChallengeFaild);
-				var challengeTitle = Localize.SharedInstance.GetText(Row._titlelocalizeid);
+				var message = global::Localize.SharedInstance.GetText(GoogleFu.Localize.rowIds.SnsChallengeFaild);
+				var challengeTitle = global::Localize.SharedInstance.GetText(Row._titlelocalizeid);
 				message = string.Format(message, challengeTitle);
 				SetScreenShot(message);
 			});

@@ -60,7 +60,7 @@ namespace Views
 				return string.Format(text, Row._price);
 			};
 
-			descriptionLabel.text = Localize.SharedInstance.GetText(Row._titlelocalizeid);
+			descriptionLabel.text = global::Localize.SharedInstance.GetText(Row._titlelocalizeid);
 		}
 
 		protected override bool CanBuy()

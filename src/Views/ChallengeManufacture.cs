@@ -36,7 +36,7 @@ namespace Views
 		public void Initialize(Models.Challenge challenge)
 		{
 			arrow.gameObject.SetActive(false);
-			text = Localize.SharedInstance.GetText(challenge.Row._stafflocalizeid);
+			text = global::Localize.SharedInstance.GetText(challenge.Row._stafflocalizeid);
 			titleLocalize.UpdateText(challenge.Row._titlelocalizeid);
 			challengeImage.sprite = ChallengeUtility.GetSpriteFromResourcesPrefab(challenge.Row._challengeimage);
 		}

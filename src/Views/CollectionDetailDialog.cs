@@ -56,8 +56,8 @@ namespace Views
 			// full-size dialog.
 			Opened = () =>
 			{
-				var message = Localize.SharedInstance.GetText(GoogleFu.Localize.rowIds.SnsCollection);
-				var collectionTitle = Localize.SharedInstance.GetText(Row._locktitlelocalizeid);
+				var message = global::Localize.SharedInstance.GetText(GoogleFu.Localize.rowIds.SnsCollection);
+				var collectionTitle = global::Localize.SharedInstance.GetText(Row._locktitlelocalizeid);
 				message = string.Format(message, collectionTitle);
 				SetScreenShot(message);
 			};

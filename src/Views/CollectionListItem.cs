@@ -78,7 +78,7 @@ namespace Views
 		protected override PlaySe SelectSe()
 		{
 			// Locked cards play the base class sound; all other cards play the open-card sound.
-			return image.sprite == lockSprite ? abg : se;
+			return image.sprite == lockSprite ? clickSe : se;
 		}
 	}
 }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using LSLibrary.AttributeLoader;
-using GoogleFuExtensions;
 
 namespace Views
 {

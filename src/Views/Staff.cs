@@ -4,7 +4,6 @@ using System.Collections;
 using Models;
 using UnityUtility;
 using GoogleFu;
-using GoogleFuExtensions;
 using LSLibrary.AttributeLoader;
 using System.Collections.Generic;
 using Controllers;

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using LSLibrary.AttributeLoader;
 using GoogleFu;
-using GoogleFuExtensions;
 using Controllers;
 using Models;
 

@@ -1,0 +1,99 @@
+using UnityEngine;
+using System;
+using System.Collections.Generic;
+
+namespace GoogleFu {
+public sealed class Stage1_3 : IGoogleFuDB{
+
+	public enum rowIds
+	{
+		Line01,
+		Line02,
+		Line03,
+	}
+
+
+#region Singleton
+	private Stage1_3(){
+
+		Rows.Add(new Stage1_3Row(@"Story 1-3 line 1", @"Boss", @"Staff03", @"Left"));
+		Rows.Add(new Stage1_3Row(@"Story 1-3 line 2", @"Boss", @"Staff03", @"Right"));
+		Rows.Add(new Stage1_3Row(@"Story 1-3 line 3", @"Boss", @"Staff03", @"Both"));
+	}
+
+	public static Stage1_3 Instance
+	{
+		get
+		{
+			return NestedStage1_3.instance;
+		}
+	}
+
+	private class NestedStage1_3
+	{
+		static NestedStage1_3() { }
+		internal static readonly Stage1_3 instance = new Stage1_3();
+	}
+#endregion
+
+	public string[] rowNames = {"Line01", "Line02", "Line03"};
+	public List<Stage1_3Row> Rows = new List<Stage1_3Row>();
+
+	public IGoogleFuRow GetGenRow(string in_RowString)
+	{
+		IGoogleFuRow row = null;
+		try
+		{
+			row = Rows[(int)Enum.Parse(typeof(rowIds), in_RowString)];
+		}
+		catch (ArgumentException)
+		{
+			Debug.LogError(in_RowString + " is not a member of the rowIds enumeration.");
+		}
+		return row;
+	}
+
+	public IGoogleFuRow GetGenRow(rowIds in_RowID)
+	{
+		IGoogleFuRow row = null;
+		try
+		{
+			row = Rows[(int)in_RowID];
+		}
+		catch (KeyNotFoundException e)
+		{
+			Debug.LogError(in_RowID + " not found: " + e.Message);
+		}
+		return row;
+	}
+
+	public Stage1_3Row GetRow(rowIds in_RowID)
+	{
+		Stage1_3Row row = null;
+		try
+		{
+			row = Rows[(int)in_RowID];
+		}
+		catch (KeyNotFoundException e)
+		{
+			Debug.LogError(in_RowID + " not found: " + e.Message);
+		}
+		return row;
+	}
+
+	public Stage1_3Row GetRow(string in_RowString)
+	{
+		Stage1_3Row row = null;
+		try
+		{
+			row = Rows[(int)Enum.Parse(typeof(rowIds), in_RowString)];
+		}
+		catch (ArgumentException)
+		{
+			Debug.LogError(in_RowString + " is not a member of the rowIds enumeration.");
+		}
+		return row;
+	}
+
+}
+}

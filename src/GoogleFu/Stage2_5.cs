@@ -1,0 +1,99 @@
+using UnityEngine;
+using System;
+using System.Collections.Generic;
+
+namespace GoogleFu {
+public sealed class Stage2_5 : IGoogleFuDB{
+
+	public enum rowIds
+	{
+		Line01,
+		Line02,
+		Line03,
+	}
+
+
+#region Singleton
+	private Stage2_5(){
+
+		Rows.Add(new Stage2_5Row(@"Story 2-5 line 1", @"Boss", @"Staff06", @"Left"));
+		Rows.Add(new Stage2_5Row(@"Story 2-5 line 2", @"Boss", @"Staff06", @"Right"));
+		Rows.Add(new Stage2_5Row(@"Story 2-5 line 3", @"Boss", @"Staff06", @"Both"));
+	}
+
+	public static Stage2_5 Instance
+	{
+		get
+		{
+			return NestedStage2_5.instance;
+		}
+	}
+
+	private class NestedStage2_5
+	{
+		static NestedStage2_5() { }
+		internal static readonly Stage2_5 instance = new Stage2_5();
+	}
+#endregion
+
+	public string[] rowNames = {"Line01", "Line02", "Line03"};
+	public List<Stage2_5Row> Rows = new List<Stage2_5Row>();
+
+	public IGoogleFuRow GetGenRow(string in_RowString)
+	{
+		IGoogleFuRow row = null;
+		try
+		{
+			row = Rows[(int)Enum.Parse(typeof(rowIds), in_RowString)];
+		}
+		catch (ArgumentException)
+		{
+			Debug.LogError(in_RowString + " is not a member of the rowIds enumeration.");
+		}
+		return row;
+	}
+
+	public IGoogleFuRow GetGenRow(rowIds in_RowID)
+	{
+		IGoogleFuRow row = null;
+		try
+		{
+			row = Rows[(int)in_RowID];
+		}
+		catch (KeyNotFoundException e)
+		{
+			Debug.LogError(in_RowID + " not found: " + e.Message);
+		}
+		return row;
+	}
+
+	public Stage2_5Row GetRow(rowIds in_RowID)
+	{
+		Stage2_5Row row = null;
+		try
+		{
+			row = Rows[(int)in_RowID];
+		}
+		catch (KeyNotFoundException e)
+		{
+			Debug.LogError(in_RowID + " not found: " + e.Message);
+		}
+		return row;
+	}
+
+	public Stage2_5Row GetRow(string in_RowString)
+	{
+		Stage2_5Row row = null;
+		try
+		{
+			row = Rows[(int)Enum.Parse(typeof(rowIds), in_RowString)];
+		}
+		catch (ArgumentException)
+		{
+			Debug.LogError(in_RowString + " is not a member of the rowIds enumeration.");
+		}
+		return row;
+	}
+
+}
+}

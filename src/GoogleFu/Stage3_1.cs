@@ -1,0 +1,99 @@
+using UnityEngine;
+using System;
+using System.Collections.Generic;
+
+namespace GoogleFu {
+public sealed class Stage3_1 : IGoogleFuDB{
+
+	public enum rowIds
+	{
+		Line01,
+		Line02,
+		Line03,
+	}
+
+
+#region Singleton
+	private Stage3_1(){
+
+		Rows.Add(new Stage3_1Row(@"Story 3-1 line 1", @"Boss", @"Staff03", @"Left"));
+		Rows.Add(new Stage3_1Row(@"Story 3-1 line 2", @"Boss", @"Staff03", @"Right"));
+		Rows.Add(new Stage3_1Row(@"Story 3-1 line 3", @"Boss", @"Staff03", @"Both"));
+	}
+
+	public static Stage3_1 Instance
+	{
+		get
+		{
+			return NestedStage3_1.instance;
+		}
+	}
+
+	private class NestedStage3_1
+	{
+		static NestedStage3_1() { }
+		internal static readonly Stage3_1 instance = new Stage3_1();
+	}
+#endregion
+
+	public string[] rowNames = {"Line01", "Line02", "Line03"};
+	public List<Stage3_1Row> Rows = new List<Stage3_1Row>();
+
+	public IGoogleFuRow GetGenRow(string in_RowString)
+	{
+		IGoogleFuRow row = null;
+		try
+		{
+			row = Rows[(int)Enum.Parse(typeof(rowIds), in_RowString)];
+		}
+		catch (ArgumentException)
+		{
+			Debug.LogError(in_RowString + " is not a member of the rowIds enumeration.");
+		}
+		return row;
+	}
+
+	public IGoogleFuRow GetGenRow(rowIds in_RowID)
+	{
+		IGoogleFuRow row = null;
+		try
+		{
+			row = Rows[(int)in_RowID];
+		}
+		catch (KeyNotFoundException e)
+		{
+			Debug.LogError(in_RowID + " not found: " + e.Message);
+		}
+		return row;
+	}
+
+	public Stage3_1Row GetRow(rowIds in_RowID)
+	{
+		Stage3_1Row row = null;
+		try
+		{
+			row = Rows[(int)in_RowID];
+		}
+		catch (KeyNotFoundException e)
+		{
+			Debug.LogError(in_RowID + " not found: " + e.Message);
+		}
+		return row;
+	}
+
+	public Stage3_1Row GetRow(string in_RowString)
+	{
+		Stage3_1Row row = null;
+		try
+		{
+			row = Rows[(int)Enum.Parse(typeof(rowIds), in_RowString)];
+		}
+		catch (ArgumentException)
+		{
+			Debug.LogError(in_RowString + " is not a member of the rowIds enumeration.");
+		}
+		return row;
+	}
+
+}
+}

@@ -1,0 +1,99 @@
+using UnityEngine;
+using System;
+using System.Collections.Generic;
+
+namespace GoogleFu {
+public sealed class Stage4_3 : IGoogleFuDB{
+
+	public enum rowIds
+	{
+		Line01,
+		Line02,
+		Line03,
+	}
+
+
+#region Singleton
+	private Stage4_3(){
+
+		Rows.Add(new Stage4_3Row(@"Story 4-3 line 1", @"Boss", @"Staff06", @"Left"));
+		Rows.Add(new Stage4_3Row(@"Story 4-3 line 2", @"Boss", @"Staff06", @"Right"));
+		Rows.Add(new Stage4_3Row(@"Story 4-3 line 3", @"Boss", @"Staff06", @"Both"));
+	}
+
+	public static Stage4_3 Instance
+	{
+		get
+		{
+			return NestedStage4_3.instance;
+		}
+	}
+
+	private class NestedStage4_3
+	{
+		static NestedStage4_3() { }
+		internal static readonly Stage4_3 instance = new Stage4_3();
+	}
+#endregion
+
+	public string[] rowNames = {"Line01", "Line02", "Line03"};
+	public List<Stage4_3Row> Rows = new List<Stage4_3Row>();
+
+	public IGoogleFuRow GetGenRow(string in_RowString)
+	{
+		IGoogleFuRow row = null;
+		try
+		{
+			row = Rows[(int)Enum.Parse(typeof(rowIds), in_RowString)];
+		}
+		catch (ArgumentException)
+		{
+			Debug.LogError(in_RowString + " is not a member of the rowIds enumeration.");
+		}
+		return row;
+	}
+
+	public IGoogleFuRow GetGenRow(rowIds in_RowID)
+	{
+		IGoogleFuRow row = null;
+		try
+		{
+			row = Rows[(int)in_RowID];
+		}
+		catch (KeyNotFoundException e)
+		{
+			Debug.LogError(in_RowID + " not found: " + e.Message);
+		}
+		return row;
+	}
+
+	public Stage4_3Row GetRow(rowIds in_RowID)
+	{
+		Stage4_3Row row = null;
+		try
+		{
+			row = Rows[(int)in_RowID];
+		}
+		catch (KeyNotFoundException e)
+		{
+			Debug.LogError(in_RowID + " not found: " + e.Message);
+		}
+		return row;
+	}
+
+	public Stage4_3Row GetRow(string in_RowString)
+	{
+		Stage4_3Row row = null;
+		try
+		{
+			row = Rows[(int)Enum.Parse(typeof(rowIds), in_RowString)];
+		}
+		catch (ArgumentException)
+		{
+			Debug.LogError(in_RowString + " is not a member of the rowIds enumeration.");
+		}
+		return row;
+	}
+
+}
+}

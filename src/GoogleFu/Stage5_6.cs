@@ -1,0 +1,99 @@
+using UnityEngine;
+using System;
+using System.Collections.Generic;
+
+namespace GoogleFu {
+public sealed class Stage5_6 : IGoogleFuDB{
+
+	public enum rowIds
+	{
+		Line01,
+		Line02,
+		Line03,
+	}
+
+
+#region Singleton
+	private Stage5_6(){
+
+		Rows.Add(new Stage5_6Row(@"Story 5-6 line 1", @"Boss", @"Staff10", @"Left"));
+		Rows.Add(new Stage5_6Row(@"Story 5-6 line 2", @"Boss", @"Staff10", @"Right"));
+		Rows.Add(new Stage5_6Row(@"Story 5-6 line 3", @"Boss", @"Staff10", @"Both"));
+	}
+
+	public static Stage5_6 Instance
+	{
+		get
+		{
+			return NestedStage5_6.instance;
+		}
+	}
+
+	private class NestedStage5_6
+	{
+		static NestedStage5_6() { }
+		internal static readonly Stage5_6 instance = new Stage5_6();
+	}
+#endregion
+
+	public string[] rowNames = {"Line01", "Line02", "Line03"};
+	public List<Stage5_6Row> Rows = new List<Stage5_6Row>();
+
+	public IGoogleFuRow GetGenRow(string in_RowString)
+	{
+		IGoogleFuRow row = null;
+		try
+		{
+			row = Rows[(int)Enum.Parse(typeof(rowIds), in_RowString)];
+		}
+		catch (ArgumentException)
+		{
+			Debug.LogError(in_RowString + " is not a member of the rowIds enumeration.");
+		}
+		return row;
+	}
+
+	public IGoogleFuRow GetGenRow(rowIds in_RowID)
+	{
+		IGoogleFuRow row = null;
+		try
+		{
+			row = Rows[(int)in_RowID];
+		}
+		catch (KeyNotFoundException e)
+		{
+			Debug.LogError(in_RowID + " not found: " + e.Message);
+		}
+		return row;
+	}
+
+	public Stage5_6Row GetRow(rowIds in_RowID)
+	{
+		Stage5_6Row row = null;
+		try
+		{
+			row = Rows[(int)in_RowID];
+		}
+		catch (KeyNotFoundException e)
+		{
+			Debug.LogError(in_RowID + " not found: " + e.Message);
+		}
+		return row;
+	}
+
+	public Stage5_6Row GetRow(string in_RowString)
+	{
+		Stage5_6Row row = null;
+		try
+		{
+			row = Rows[(int)Enum.Parse(typeof(rowIds), in_RowString)];
+		}
+		catch (ArgumentException)
+		{
+			Debug.LogError(in_RowString + " is not a member of the rowIds enumeration.");
+		}
+		return row;
+	}
+
+}
+}

@@ -1,0 +1,99 @@
+using UnityEngine;
+using System;
+using System.Collections.Generic;
+
+namespace GoogleFu {
+public sealed class Stage6_7 : IGoogleFuDB{
+
+	public enum rowIds
+	{
+		Line01,
+		Line02,
+		Line03,
+	}
+
+
+#region Singleton
+	private Stage6_7(){
+
+		Rows.Add(new Stage6_7Row(@"Story 6-7 line 1", @"Boss", @"Staff02", @"Left"));
+		Rows.Add(new Stage6_7Row(@"Story 6-7 line 2", @"Boss", @"Staff02", @"Right"));
+		Rows.Add(new Stage6_7Row(@"Story 6-7 line 3", @"Boss", @"Staff02", @"Both"));
+	}
+
+	public static Stage6_7 Instance
+	{
+		get
+		{
+			return NestedStage6_7.instance;
+		}
+	}
+
+	private class NestedStage6_7
+	{
+		static NestedStage6_7() { }
+		internal static readonly Stage6_7 instance = new Stage6_7();
+	}
+#endregion
+
+	public string[] rowNames = {"Line01", "Line02", "Line03"};
+	public List<Stage6_7Row> Rows = new List<Stage6_7Row>();
+
+	public IGoogleFuRow GetGenRow(string in_RowString)
+	{
+		IGoogleFuRow row = null;
+		try
+		{
+			row = Rows[(int)Enum.Parse(typeof(rowIds), in_RowString)];
+		}
+		catch (ArgumentException)
+		{
+			Debug.LogError(in_RowString + " is not a member of the rowIds enumeration.");
+		}
+		return row;
+	}
+
+	public IGoogleFuRow GetGenRow(rowIds in_RowID)
+	{
+		IGoogleFuRow row = null;
+		try
+		{
+			row = Rows[(int)in_RowID];
+		}
+		catch (KeyNotFoundException e)
+		{
+			Debug.LogError(in_RowID + " not found: " + e.Message);
+		}
+		return row;
+	}
+
+	public Stage6_7Row GetRow(rowIds in_RowID)
+	{
+		Stage6_7Row row = null;
+		try
+		{
+			row = Rows[(int)in_RowID];
+		}
+		catch (KeyNotFoundException e)
+		{
+			Debug.LogError(in_RowID + " not found: " + e.Message);
+		}
+		return row;
+	}
+
+	public Stage6_7Row GetRow(string in_RowString)
+	{
+		Stage6_7Row row = null;
+		try
+		{
+			row = Rows[(int)Enum.Parse(typeof(rowIds), in_RowString)];
+		}
+		catch (ArgumentException)
+		{
+			Debug.LogError(in_RowString + " is not a member of the rowIds enumeration.");
+		}
+		return row;
+	}
+
+}
+}
