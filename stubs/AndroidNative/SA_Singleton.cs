@@ -8,7 +8,8 @@ public class SA_Singleton<T> : EventDispatcher where T : MonoBehaviour {
 
 	public static T instance {
 		get {
-			if (_instance == null) {
+			// A finalizer (another thread) gets the last instance: it may not search or build the scene.
+			if (_instance == null && Engine.OnMainThread) {
 				_instance = FindObjectOfType<T>();
 				if (_instance == null) {
 					var go = new GameObject(typeof(T).Name);

@@ -46,6 +46,11 @@ namespace UnityEngine
 		internal static int screenHeight = 1920;
 		internal static float screenDpi = 480f;
 
+		static System.Threading.Thread mainThread;
+
+		/// <summary>False on another thread than the host's (a finalizer), where Unity's API may not be used.</summary>
+		internal static bool OnMainThread { get { return mainThread == null || mainThread == System.Threading.Thread.CurrentThread; } }
+
 		/// <summary>Called for every MonoBehaviour right before its Awake (the attribute loader registers here).</summary>
 		public static Action<MonoBehaviour> BeforeAwake;
 
@@ -118,6 +123,7 @@ namespace UnityEngine
 		/// <summary>Destroys everything and clears resources, time, PlayerPrefs cache, level and hooks set by the host (BeforeAwake stays).</summary>
 		public static void Reset()
 		{
+			mainThread = System.Threading.Thread.CurrentThread;
 			for (int round = 0; round < 10 && scene.Count > 0; round++)
 			{
 				foreach (var go in SceneSnapshot())
@@ -161,6 +167,7 @@ namespace UnityEngine
 		/// <summary>One frame: Start, FixedUpdate, Update, engine components, Invoke, coroutines, LateUpdate, end of frame.</summary>
 		public static void Step(float deltaTime = 1f / 60f)
 		{
+			mainThread = System.Threading.Thread.CurrentThread;
 			frameCount++;
 			Engine.deltaTime = deltaTime * timeScale;
 			time += Engine.deltaTime;
