@@ -18,6 +18,7 @@ public static class Program
 		var gameData = new GameObject("GameData");
 		gameData.tag = "GameData";
 		gameData.AddComponent<GameData>();
+		gameData.AddComponent<UnityUtility.DontDestroyOnLoadObject>();
 		new GameObject("Localize").AddComponent<Localize>();
 		new GameObject("Boot").AddComponent<global::Boot>();
 		var start = Application.loadedLevelName;
