@@ -211,7 +211,7 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Every GameObject's transform is a RectTransform here; anchoredPosition is localPosition's x and y.</summary>
+	/// <summary>Every GameObject's transform is a RectTransform here; anchoredPosition is localPosition's x and y measured from the point the anchors give in the parent's rect (its centre with the default anchors and pivot).</summary>
 	public sealed class RectTransform : Transform
 	{
 		Vector2 m_SizeDelta = new Vector2(100f, 100f);
@@ -223,16 +223,32 @@ namespace UnityEngine
 		{
 		}
 
+		Vector3 AnchorPoint
+		{
+			get
+			{
+				var p = parent as RectTransform;
+				if ((object)p == null)
+				{
+					return Vector3.zero;
+				}
+				var r = p.rect;
+				var ax = m_AnchorMin.x + (m_AnchorMax.x - m_AnchorMin.x) * m_Pivot.x;
+				var ay = m_AnchorMin.y + (m_AnchorMax.y - m_AnchorMin.y) * m_Pivot.y;
+				return new Vector3(r.x + ax * r.width, r.y + ay * r.height, 0f);
+			}
+		}
+
 		public Vector2 anchoredPosition
 		{
-			get { return localPosition; }
-			set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
+			get { return anchoredPosition3D; }
+			set { anchoredPosition3D = new Vector3(value.x, value.y, anchoredPosition3D.z); }
 		}
 
 		public Vector3 anchoredPosition3D
 		{
-			get { return localPosition; }
-			set { localPosition = value; }
+			get { return localPosition - AnchorPoint; }
+			set { localPosition = value + AnchorPoint; }
 		}
 
 		public Vector2 sizeDelta { get { return m_SizeDelta; } set { m_SizeDelta = value; } }
