@@ -20,16 +20,17 @@ public static class MainScene
 	static readonly string[] bgms = { "BlackEnd", "EndSelect", "Fever", "Prologue", "Stage1_2", "Stage3_4", "Stage5_6", "Stage_To_Stage", "WhiteEnd" };
 	static readonly string[] remoteAds = { "RemoteAdShare", "RemoteAdVideo", "RemoteAdWall", "RemoteAdCampaignAndroid" };
 
-	/// <summary>After Host.Begin(): the Boot objects (if not there yet), the prefabs and art, and the Main scene
-	/// (loadedLevelName "Main"; a later LoadLevel("Main") builds the scene again). Nothing has started yet:
-	/// set up the player (e.g. SkipTutorials) or remote statuses before stepping frames.</summary>
+	/// <summary>After Host.Begin(): the Boot objects (if not there yet), the prefabs and art, then loads "Main"
+	/// as Boot does (one frame: the Boot objects start, the Main scene is built and awake, OnLevelWasLoaded is
+	/// sent; any later LoadLevel("Main") builds it again). The Main scene has not started yet: set up the player
+	/// (e.g. SkipTutorials) or remote statuses (SetRemoteAd) before stepping frames.</summary>
 	public static void Build(bool skipTutorials = false)
 	{
 		Boot();
 		Prefabs();
-		Scene();
-		Engine.LoadedLevel = "Main";
 		Engine.LevelLoading += name => { if (name == "Main") Scene(); };
+		Application.LoadLevel("Main");
+		Engine.Step(1f / 60f);
 		if (skipTutorials) SkipTutorials();
 	}
 
@@ -213,16 +214,19 @@ public static class MainScene
 
 	// ---- what the Boot scene leaves alive ----
 
-	static void Boot()
+	/// <summary>The objects the Boot scene leaves alive (DontDestroyOnLoad): GameData (unless one is there), Localize,
+	/// analytics, social services, store, notifications, ads, the "Se" and "Bgm" sounds, Review, Interstitial ...</summary>
+	public static void Boot()
 	{
-		if (GameObject.FindGameObjectWithTag("GameData") != null) return;
+		if (GameObject.FindGameObjectWithTag("Se") != null) return;
 		var root = Container("Boot");
-		Tag(Node(root, "GameData", typeof(GameData), typeof(UnityUtility.DontDestroyOnLoadObject)), "GameData");
+		if (GameObject.FindGameObjectWithTag("GameData") == null) Tag(Node(root, "GameData", typeof(GameData), typeof(UnityUtility.DontDestroyOnLoadObject)), "GameData");
 		Node(root, "Localize", typeof(Localize));
 		Node(root, "GoogleAnalytics", typeof(GoogleAnalytics));
 		Node(root, "SocialServices", typeof(SocialServices));
 		Node(root, "AndroidStoreManager", typeof(AndroidStoreManager));
 		Node(root, "Notification", typeof(Notification));
+		Node(root, "UnityAdsNetwork", typeof(UnityAdsNetwork)).GetComponent<UnityAdsNetwork>().androidSettings = new UnityAdsNetwork.Settings { gameId = "1" };
 		Sounds(Tag(Node(root, "Se"), "Se"), ses, typeof(PlaySe), 0.5f);
 		Sounds(Tag(Node(root, "Bgm"), "Bgm"), bgms, typeof(PlayBgm), 0f);
 		Tag(Node(root, "Review", typeof(Review)), "Review");
@@ -336,7 +340,8 @@ public static class MainScene
 
 	// ---- prefabs and art (Resources) ----
 
-	static void Prefabs()
+	/// <summary>Registers the prefabs (Prefabs/...) and art (TexturePrefabs/...) the game loads through Resources.</summary>
+	public static void Prefabs()
 	{
 		var game = Tag(Node(null, "GameData", typeof(GameData), typeof(UnityUtility.DontDestroyOnLoadObject)), "GameData");
 		Engine.AddResource("Prefabs/GameData", game);
@@ -357,6 +362,9 @@ public static class MainScene
 		Prefab("FeverLogo", typeof(V.FeverLogo), "Logo:I");
 
 		var staff = Prefab("Staff", typeof(V.Staff), "Body:A", "!Balloon:I");
+		// The staff's animator controller: a surprised staff starts carrying, a failed one gets up again.
+		Engine.AddAnimatorTransition("Surprise", "Carry", 0.5f);
+		Engine.AddAnimatorTransition("Fail", "Idle", 1f);
 		foreach (var corner in new[] { "Center", "TopLeft", "TopRight", "BottomLeft", "BottomRight" }) Node(staff, "Body/Image/" + corner);
 		Node(staff, "Body", typeof(V.ScaleDirection));
 		Comp<Image>(staff, "Body/Image:I", typeof(V.StaffAnimationSkinning), typeof(V.ImagePoints)).sprite = Sprite("00_idle");
