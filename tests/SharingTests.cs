@@ -148,17 +148,22 @@ public class SharingTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	[Fact]
-	public void TheWorkOrderScreensCampaignButtonTweetsTheCampaignText()
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]
+	public void TheWorkOrderScreensCampaignButtonTweetsTheCampaignTextWhenTheCampaignRuns(bool campaign)
 	{
 		Main(share: false);
-		MainScene.SetRemoteAd("RemoteAdCampaignAndroid", true);
+		MainScene.SetRemoteAd("RemoteAdCampaignAndroid", campaign);
 		MainScene.Tagged<AffaireButton>("FooterAffaire").OnClick();
 		Host.Frames(2);
-		var campaign = UnityEngine.Object.FindObjectOfType<Controllers.Affaire>().GetComponentInChildren<TwitterButton>();
-		Assert.True(campaign.gameObject.activeInHierarchy);
-		campaign.OnClick();
-		Assert.Equal((Localize.SharedInstance.GetText("SnsCampaign"), (Texture2D)null), AndroidTwitterManager.instance.Posts.Single());
+		var button = UnityEngine.Object.FindObjectOfType<Controllers.Affaire>().GetComponentsInChildren<TwitterButton>(true).Single();
+		Assert.Equal(campaign, button.gameObject.activeInHierarchy);
+		if (campaign)
+		{
+			button.OnClick();
+			Assert.Equal((Localize.SharedInstance.GetText("SnsCampaign"), (Texture2D)null), AndroidTwitterManager.instance.Posts.Single());
+		}
 		Assert.Empty(Engine.Exceptions);
 	}
 }
