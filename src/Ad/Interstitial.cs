@@ -111,10 +111,8 @@ namespace Ad {
 			// request.
 			if (transform.childCount != 0) {
 				if (show) {
-					// Destroy is deferred to the end of the frame, so childCount does not drop
-					// inside this loop.
-					while (transform.childCount != 0) {
-						Destroy (transform.GetChild (0).gameObject);
+					for (int i = 0; i < transform.childCount; i++) {
+						Destroy (transform.GetChild (i).gameObject);
 					}
 					Debug.LogWarning ("@@@ Interstitial Destroy child");
 				} else {	

@@ -12,7 +12,7 @@ namespace Views {
     [TagComponent("RemoteAdWall")]
     RemoteAdVisibleChecker remoteAdWall;
 
-    [ChildComponent(false)]
+    [ChildComponent("Image", false)]
     GameObject image;
 
     IEnumerator Start() {

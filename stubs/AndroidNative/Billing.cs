@@ -1,5 +1,6 @@
 // Stan's Android Native plugin, Google Play billing: plain stand-in that answers unpaid. A purchase
-// always ends in a failed result (user canceled); only a test's SimulatePurchase makes one succeed.
+// always ends in a failed result (user canceled, or already owned for a product a test bought and
+// nothing consumed); only a test's SimulatePurchase makes one succeed.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -28,8 +29,13 @@ public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseMana
 		dispatch(ON_RETRIEVE_PRODUC_FINISHED, new BillingResult(AndroidNativeBillingResponseCode.OK, "Inventory refresh done."));
 	}
 
-	// Always answers unpaid: nothing is bought or granted.
+	// Always answers unpaid: nothing is bought or granted; an owned product answers already owned, as the store does.
 	public void purchase(string SKU) {
+		var owned = inventory.purchases.Find(p => p.SKU == SKU);
+		if (owned != null) {
+			dispatch(ON_PRODUCT_PURCHASED, new BillingResult(AndroidNativeBillingResponseCode.ITEM_ALREADY_OWNED, "Item already owned.", owned));
+			return;
+		}
 		var canceled = new GooglePurchaseTemplate { SKU = SKU, state = GooglePurchaseState.Canceled };
 		dispatch(ON_PRODUCT_PURCHASED, new BillingResult(AndroidNativeBillingResponseCode.USER_CANCELED, "User canceled.", canceled));
 	}

@@ -138,10 +138,10 @@ namespace UnityEngine
 
 	public sealed class GUI
 	{
-		/// <summary>Nothing is drawn, so never clicked.</summary>
+		/// <summary>Nothing is drawn; true when the host's Engine.GuiClick falls inside.</summary>
 		public static bool Button(Rect position, string text)
 		{
-			return false;
+			return Engine.GuiClick.HasValue && position.Contains(Engine.GuiClick.Value);
 		}
 	}
 }

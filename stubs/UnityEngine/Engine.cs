@@ -69,6 +69,9 @@ namespace UnityEngine
 		/// <summary>What Input.mousePosition returns.</summary>
 		public static Vector3 MousePosition;
 
+		/// <summary>A tap on the immediate-mode GUI (GUI coordinates, from the top left): GUI.Button containing it answers true in the next frame's OnGUI.</summary>
+		public static Vector2? GuiClick;
+
 		/// <summary>Simulated time in seconds (Time.time).</summary>
 		public static float Time { get { return time; } }
 
@@ -158,13 +161,14 @@ namespace UnityEngine
 			Exceptions.Clear();
 			OpenedUrls.Clear();
 			MousePosition = Vector3.zero;
+			GuiClick = null;
 			screenWidth = 1080;
 			screenHeight = 1920;
 			screenDpi = 480f;
 			Random.generator = new System.Random();
 		}
 
-		/// <summary>One frame: Start, FixedUpdate, Update, engine components, Invoke, coroutines, LateUpdate, end of frame.</summary>
+		/// <summary>One frame: Start, FixedUpdate, Update, engine components, Invoke, coroutines, LateUpdate, OnGUI, end of frame.</summary>
 		public static void Step(float deltaTime = 1f / 60f)
 		{
 			mainThread = System.Threading.Thread.CurrentThread;
@@ -194,6 +198,8 @@ namespace UnityEngine
 			RunInvocations();
 			RunCoroutines(false);
 			SendToStarted("LateUpdate");
+			SendToStarted("OnGUI");
+			GuiClick = null;
 			RunCoroutines(true);
 			RunDestroys();
 			if (requestedLevel != null)
