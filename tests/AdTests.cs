@@ -44,9 +44,13 @@ public class AdTests
 		Interstitial.Show();
 	}
 
+	/// <summary>The Main scene after a boot with a saved player (the Boot scene's ads start with the save).</summary>
 	static void Start(bool tutorialDone = true)
 	{
 		Host.Begin();
+		var saved = new Player();
+		saved.tutorial = tutorialDone;
+		saved.Save();
 		MainScene.Build(tutorialDone);
 		MainScene.Player.prologue = true;
 		Host.Set(MainScene.Player, "clearCount", 1);
@@ -77,7 +81,7 @@ public class AdTests
 	public void StartAndEveryFifthResumeShowAnAdOnceTheTutorialIsDone(bool tutorialDone)
 	{
 		Start(tutorialDone);
-		var start = Created(() => { });
+		var start = Latest()?.name;
 		var resumes = Enumerable.Range(1, 11).Where(i => Created(Resume) != null).ToArray();
 		Assert.Equal(tutorialDone ? "startPrefab(Clone)" : null, start);
 		Assert.Equal(tutorialDone ? new[] { 1, 6, 11 } : new int[0], resumes);
