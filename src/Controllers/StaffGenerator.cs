@@ -106,7 +106,7 @@ namespace Controllers {
 
 					int staffNumberOfEachType = Player.StaffNumberOfEachStaffType;
 
-					// Draws again, one per frame, while staff of this Id on screen exceed the
+					// Draws again, one per frame, while staff of this Id on screen already fill the
 					// per-type count. The list was taken before the loop, so staff added meanwhile
 					// are not counted.
 					do
@@ -114,7 +114,7 @@ namespace Controllers {
 						yield return null;
 
 						model = Player.GetRandomStaff();
-					} while (staffs.Where(one => one.Id == model.Id).Count() > staffNumberOfEachType);
+					} while (staffs.Where(one => one.Id == model.Id).Count() >= staffNumberOfEachType);
 				}
 
 				staff = InstantiateUtilities.Instantiate<Staff>(prefab);
