@@ -44,7 +44,7 @@ public class FeverTests
 		Engine.StepSeconds(1.1f, Frame);
 		Assert.Equal(20, UnityEngine.Object.FindObjectsOfType<V.FeverLogo>().Length);
 		Assert.NotNull(GameObject.Find("FeverLight/FeverLight(Clone)"));
-		Assert.NotNull(stage.transform.Find("FeverClockPost/FeverClock(Clone)"));
+		Assert.Equal(10f / Constants._fevertime, stage.transform.Find("FeverClockPost/FeverClock(Clone)").GetComponent<Animator>().speed);
 		Assert.True(MainScene.Bgm("Fever").IsPlaying);
 		Assert.False(MainScene.Bgm("Stage1_2").IsPlaying);
 		var balloon = stage.transform.Find("Boss/Balloon").GetComponent<Image>();
@@ -179,6 +179,29 @@ public class FeverTests
 		Assert.True(MainScene.Player.CanFever);
 		Engine.StepSeconds(1f, Frame);
 		Assert.True(MainScene.Stage.transform.Find("HeadLight").gameObject.activeSelf);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void AStageChangeEndsARunningFever()
+	{
+		Host.Begin();
+		MainScene.Build(skipTutorials: true);
+		var player = MainScene.Player;
+		Engine.StepSeconds(1f, Frame);
+		player.CanFever = true;
+		MainScene.Stage.OnBossClick();
+		Engine.StepSeconds(1f, Frame);
+
+		player.SalesAmount = player.CurrentStageData._clearsalesamount;
+		Engine.StepSeconds(1.5f, Frame);
+		Assert.Equal(2, player.Stage);
+		Assert.False(player.Fever);
+		Assert.Null(GameObject.Find("FeverLight/FeverLight(Clone)"));
+		Engine.StepSeconds(Constants._fevertime, Frame);
+		Assert.False(MainScene.Bgm("Fever").IsPlaying);
+		Assert.Equal("Stage02(Clone)", MainScene.Stage.name);
+		Assert.All(MainScene.Staff, s => Assert.Equal(1f, s.GetComponent<NavMeshAgent>().speed));
 		Assert.Empty(Engine.Exceptions);
 	}
 }
