@@ -95,6 +95,7 @@ namespace Controllers {
 						}
 						if (String.IsNullOrEmpty (e.error)) {
 							Debug.Log ("video recover timer start");
+							player.videoRecoverTimer.Start ();
 						} else {
 							var addCount = false;
 							var intertateial = Instantiate (videoFailedInterstitialPrefab) as GoogleAdsInterstitialAd;

@@ -434,7 +434,7 @@ namespace Models
 				// Adds every whole period elapsed while away, e.g. 2.5 periods gives +2; at the
 				// cap the remainder is dropped and the timer stops.
 				this.orderOfTheBoss += this.orderOfTheBossRecoverTimer.Count;
-				if (this.orderOfTheBoss > 3)
+				if (this.orderOfTheBoss >= 3)
 				{
 					this.orderOfTheBoss = 3;
 					this.orderOfTheBossRecoverTimer.Reset();
