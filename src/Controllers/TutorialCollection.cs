@@ -54,6 +54,7 @@ namespace Controllers
 				yield return null;
 			}
 			view.Play();
+			view.Click += this.HandleBackgroundClick;
 			yield return ShowText(view.text, this.GetText(GoogleFu.Localize.rowIds.TutorialLine30), false);
 			yield return ShowText(view.text, this.GetText(GoogleFu.Localize.rowIds.TutorialLine31), false);
 			yield return ShowText(view.text, this.GetText(GoogleFu.Localize.rowIds.TutorialLine32), false);
