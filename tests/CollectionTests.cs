@@ -184,8 +184,6 @@ public class CollectionTests
 	public void AStaffFailureAddsItsFailureEntry()
 	{
 		var player = Scene();
-		Engine.AddAnimatorTransition("Surprise", "Carry", 0.5f);
-		Engine.AddAnimatorTransition("Fail", "Idle", 1f);
 		player.EarnExperience(1000);
 		for (int i = 0; i < 4; i++) player.AddStaffCount(GoogleFu.StaffCount.Instance.Rows[0]);
 		var black = MainScene.Tagged<Image>("ClickFailBlack");

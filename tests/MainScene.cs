@@ -335,7 +335,8 @@ public static class MainScene
 	{
 		Node(canvas, name + "/Background:IB");
 		Node(canvas, name + "/Background/Text:T");
-		Node(canvas, name, controller, view);
+		// The view starts first (it hides the slides its controller then shows).
+		Node(canvas, name, view, controller);
 	}
 
 	// ---- prefabs and art (Resources) ----

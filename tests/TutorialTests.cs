@@ -60,15 +60,10 @@ public class TutorialTests
 		MainScene.Build();
 		var player = MainScene.Player;
 		player.prologue = true;
-		Engine.AddAnimatorTransition("Surprise", "Carry", 0.5f);
 		var tutorial = Object.FindObjectOfType<C.Tutorial>();
 		var view = tutorial.GetComponent<V.Tutorial>();
 		var boss = (RectTransform)tutorial.transform.Find("Boss");
 		var y = boss.anchoredPosition.y;
-		// The view starts before its controller (it hides the slides the controller then shows), as in the game.
-		tutorial.enabled = false;
-		Host.Frames(1);
-		tutorial.enabled = true;
 		Host.Frames(2);
 		var first = Slide(view);
 		Assert.NotNull(first);
