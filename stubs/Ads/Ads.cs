@@ -46,5 +46,4 @@ public class AppList : MonoBehaviour {
 	public bool Visible;
 
 	public void Show() { Visible = true; }
-	public void Hide() { Visible = false; }
 }

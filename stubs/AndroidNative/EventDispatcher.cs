@@ -9,11 +9,6 @@ namespace UnionAssets.FLE {
 	public delegate void DataEventHandlerFunction(CEvent e);
 
 	public interface IDispatcher {
-		void addEventListener(string eventName, EventHandlerFunction handler);
-		void addEventListener(string eventName, DataEventHandlerFunction handler);
-		void removeEventListener(string eventName, EventHandlerFunction handler);
-		void removeEventListener(string eventName, DataEventHandlerFunction handler);
-		void dispatch(string eventName, object data = null);
 	}
 
 	public class CEvent {
@@ -35,10 +30,6 @@ namespace UnionAssets.FLE {
 		public void addEventListener(string eventName, DataEventHandlerFunction handler) { Add(eventName, handler); }
 		public void removeEventListener(string eventName, EventHandlerFunction handler) { Remove(eventName, handler); }
 		public void removeEventListener(string eventName, DataEventHandlerFunction handler) { Remove(eventName, handler); }
-
-		public void dispatchEvent(string eventName, object data = null) {
-			dispatch(eventName, data);
-		}
 
 		public void dispatch(string eventName, object data = null) {
 			List<Delegate> list;

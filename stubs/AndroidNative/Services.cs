@@ -62,9 +62,7 @@ public class AndroidRateUsPopUp : UnionAssets.FLE.EventDispatcher {
 
 public class AndroidTwitterManager : SA_Singleton<AndroidTwitterManager> {
 	public const string AUTHENTICATION_SUCCEEDED = "authentication_succeeded";
-	public const string AUTHENTICATION_FAILED = "authentication_failed";
 	public const string POST_SUCCEEDED = "post_succeeded";
-	public const string POST_FAILED = "post_failed";
 
 	public readonly List<(string status, Texture2D image)> Posts = new List<(string status, Texture2D image)>();
 

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 namespace Facebook {
-	public enum HttpMethod { GET, POST, DELETE }
+	public enum HttpMethod { POST }
 }
 
 public delegate void FacebookDelegate(FBResult result);
@@ -31,9 +31,7 @@ public static class FB {
 
 public class SPFacebook : SA_Singleton<SPFacebook> {
 	public const string AUTHENTICATION_SUCCEEDED = "authentication_succeeded";
-	public const string AUTHENTICATION_FAILED = "authentication_failed";
 	public const string POST_SUCCEEDED = "post_succeeded";
-	public const string POST_FAILED = "post_failed";
 
 	public readonly List<(string caption, Texture2D image)> Posts = new List<(string caption, Texture2D image)>();
 

@@ -1,4 +1,4 @@
-// GoogleFu runtime interfaces: working replacement (the two interfaces the generated tables implement).
+// GoogleFu runtime interfaces: the two interfaces the generated tables implement (declarations only).
 namespace GoogleFu {
 	public interface IGoogleFuRow {
 		string GetStringData(string colID);

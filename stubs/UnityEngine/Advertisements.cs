@@ -14,7 +14,6 @@ namespace UnityEngine.Advertisements
 	{
 		public bool pause { get; set; }
 		public Action<ShowResult> resultCallback { get; set; }
-		public string gamerSid { get; set; }
 	}
 
 	/// <summary>Base of the per-platform device info (DeviceInfoEditor in src overrides name()).</summary>

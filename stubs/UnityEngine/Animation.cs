@@ -50,7 +50,6 @@ namespace UnityEngine
 
 	public enum WrapMode
 	{
-		Default = 0,
 		Once = 1,
 		Loop = 2,
 		PingPong = 4,
@@ -98,21 +97,6 @@ namespace UnityEngine
 					}
 				}
 				return null;
-			}
-		}
-
-		public bool isPlaying
-		{
-			get
-			{
-				foreach (var s in m_States)
-				{
-					if (s.enabled)
-					{
-						return true;
-					}
-				}
-				return false;
 			}
 		}
 

@@ -7,13 +7,7 @@ namespace UnityEngine
 {
 	public enum RuntimePlatform
 	{
-		OSXEditor = 0,
-		OSXPlayer = 1,
-		WindowsPlayer = 2,
-		WindowsEditor = 7,
-		IPhonePlayer = 8,
-		Android = 11,
-		LinuxPlayer = 13
+		Android = 11
 	}
 
 	public enum SystemLanguage
@@ -105,10 +99,6 @@ namespace UnityEngine
 	{
 		public static float time { get { return Engine.time; } }
 		public static float deltaTime { get { return Engine.deltaTime; } }
-		public static float unscaledDeltaTime { get { return Engine.timeScale == 0f ? 0f : Engine.deltaTime / Engine.timeScale; } }
-		public static float realtimeSinceStartup { get { return Engine.unscaledTime; } }
-		public static int frameCount { get { return Engine.frameCount; } }
-		public static float timeScale { get { return Engine.timeScale; } set { Engine.timeScale = value; } }
 	}
 
 	public sealed class Input
@@ -122,7 +112,6 @@ namespace UnityEngine
 		public static void Log(object message) { Write(Console.Out, message); }
 		public static void Log(object message, Object context) { Write(Console.Out, message); }
 		public static void LogWarning(object message) { Write(Console.Out, message); }
-		public static void LogWarning(object message, Object context) { Write(Console.Out, message); }
 		public static void LogError(object message) { Write(Console.Error, message); }
 		public static void LogError(object message, Object context) { Write(Console.Error, message); }
 		public static void LogException(Exception exception) { Write(Console.Error, exception); }

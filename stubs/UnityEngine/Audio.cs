@@ -12,8 +12,6 @@ namespace UnityEngine
 
 		/// <summary>Length in seconds; 0 means unknown (Play then lasts until Stop).</summary>
 		public float length { get { return m_Frequency <= 0 ? 0f : (float)m_Samples / m_Frequency; } }
-		public int samples { get { return m_Samples; } }
-		public int frequency { get { return m_Frequency; } }
 
 		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
 		{

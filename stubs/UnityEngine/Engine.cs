@@ -642,11 +642,6 @@ namespace UnityEngine
 			invocations.Add(new Invocation { owner = owner, method = method, due = time + delay, frame = frameCount });
 		}
 
-		internal static void CancelInvokes(MonoBehaviour owner, string method)
-		{
-			invocations.RemoveAll(i => ReferenceEquals(i.owner, owner) && (method == null || i.method == method));
-		}
-
 		static void RunInvocations()
 		{
 			foreach (var inv in invocations.ToArray())

@@ -15,20 +15,8 @@ namespace UnityEngine
 
 		public int layer;
 
-		public GameObject() : this("New Game Object", true)
-		{
-		}
-
 		public GameObject(string name) : this(name, true)
 		{
-		}
-
-		public GameObject(string name, params Type[] components) : this(name, true)
-		{
-			foreach (var t in components)
-			{
-				AddComponent(t);
-			}
 		}
 
 		/// <summary>inScene false: a prefab (outside the scene; no lifecycle, not found by searches).</summary>
@@ -245,11 +233,6 @@ namespace UnityEngine
 				}
 			}
 			return null;
-		}
-
-		public static GameObject FindWithTag(string tag)
-		{
-			return FindGameObjectWithTag(tag);
 		}
 
 		public static GameObject[] FindGameObjectsWithTag(string tag)

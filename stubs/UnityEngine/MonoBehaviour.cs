@@ -54,11 +54,6 @@ namespace UnityEngine
 			Engine.StopCoroutines(this, c => c.methodName == methodName);
 		}
 
-		public void StopCoroutine(Coroutine routine)
-		{
-			Engine.StopCoroutines(this, c => ReferenceEquals(c, routine));
-		}
-
 		public void StopAllCoroutines()
 		{
 			Engine.StopCoroutines(this, c => true);
@@ -68,21 +63,6 @@ namespace UnityEngine
 		public void Invoke(string methodName, float time)
 		{
 			Engine.AddInvoke(this, methodName, time);
-		}
-
-		public void CancelInvoke()
-		{
-			Engine.CancelInvokes(this, null);
-		}
-
-		public void CancelInvoke(string methodName)
-		{
-			Engine.CancelInvokes(this, methodName);
-		}
-
-		public static void print(object message)
-		{
-			Debug.Log(message);
 		}
 	}
 

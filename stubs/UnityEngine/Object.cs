@@ -15,7 +15,6 @@ namespace UnityEngine
 		static int nextInstanceId;
 
 		[NotCopied] internal bool destroyed;
-		[NotCopied] internal bool destroyRequested;
 		[NotCopied] int instanceId = ++nextInstanceId;
 		[NotCopied] string objectName = "";
 
@@ -27,8 +26,6 @@ namespace UnityEngine
 
 		internal virtual string GetName() { return objectName; }
 		internal virtual void SetName(string value) { objectName = value; }
-
-		public int GetInstanceID() { return instanceId; }
 
 		internal static bool IsNull(Object o)
 		{
@@ -186,16 +183,6 @@ namespace UnityEngine
 		public RequireComponent(Type requiredComponent)
 		{
 			m_Type0 = requiredComponent;
-		}
-
-		public RequireComponent(Type requiredComponent, Type requiredComponent2) : this(requiredComponent)
-		{
-			m_Type1 = requiredComponent2;
-		}
-
-		public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3) : this(requiredComponent, requiredComponent2)
-		{
-			m_Type2 = requiredComponent3;
 		}
 
 		internal IEnumerable<Type> Types()

@@ -6,7 +6,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled { get; set; } = true;
-		public bool isTrigger { get; set; }
 
 		/// <summary>World-space box; a plain collider is a point at its position.</summary>
 		public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
@@ -36,9 +35,6 @@ namespace UnityEngine
 		internal Collider m_Collider;
 
 		public Vector3 point { get { return m_Point; } }
-		public float distance { get { return m_Distance; } }
-		public Collider collider { get { return m_Collider; } }
-		public Transform transform { get { return (object)m_Collider == null ? null : m_Collider.transform; } }
 	}
 
 	public sealed class Physics
@@ -79,9 +75,6 @@ namespace UnityEngine
 	public enum ObstacleAvoidanceType
 	{
 		NoObstacleAvoidance = 0,
-		LowQualityObstacleAvoidance = 1,
-		MedQualityObstacleAvoidance = 2,
-		GoodQualityObstacleAvoidance = 3,
 		HighQualityObstacleAvoidance = 4
 	}
 
@@ -98,14 +91,6 @@ namespace UnityEngine
 		public float stoppingDistance { get; set; }
 		public int avoidancePriority { get; set; } = 50;
 		public ObstacleAvoidanceType obstacleAvoidanceType { get; set; } = ObstacleAvoidanceType.HighQualityObstacleAvoidance;
-
-		public Vector3 destination
-		{
-			get { return m_HasPath ? m_Destination : transform.position; }
-			set { SetDestination(value); }
-		}
-
-		public bool hasPath { get { return m_HasPath; } }
 
 		public float remainingDistance
 		{

@@ -52,12 +52,6 @@ namespace UnityEngine
 			return Current.ints.TryGetValue(key, out value) ? value : defaultValue;
 		}
 
-		public static float GetFloat(string key, float defaultValue = 0f)
-		{
-			float value;
-			return Current.floats.TryGetValue(key, out value) ? value : defaultValue;
-		}
-
 		public static string GetString(string key, string defaultValue = "")
 		{
 			string value;
@@ -71,23 +65,11 @@ namespace UnityEngine
 			Save();
 		}
 
-		public static void SetFloat(string key, float value)
-		{
-			DeleteKey(key, false);
-			Current.floats[key] = value;
-			Save();
-		}
-
 		public static void SetString(string key, string value)
 		{
 			DeleteKey(key, false);
 			Current.strings[key] = value ?? "";
 			Save();
-		}
-
-		public static void DeleteKey(string key)
-		{
-			DeleteKey(key, true);
 		}
 
 		static void DeleteKey(string key, bool save)
@@ -100,13 +82,6 @@ namespace UnityEngine
 			{
 				Save();
 			}
-		}
-
-		public static void DeleteAll()
-		{
-			store = new Store();
-			storePath = FilePath;
-			Save();
 		}
 
 		public static void Save()

@@ -5,7 +5,6 @@ namespace UnityEngine
 {
 	public sealed class Camera : Behaviour
 	{
-		public bool orthographic { get; set; } = true;
 		public float orthographicSize { get; set; } = 5f;
 		float m_Aspect = -1f;
 
@@ -71,21 +70,16 @@ namespace UnityEngine
 		public Camera worldCamera { get; set; }
 		public bool overrideSorting { get; set; }
 		public string sortingLayerName { get; set; } = "Default";
-		public int sortingOrder { get; set; }
 	}
 
 	public sealed class CanvasGroup : Component
 	{
-		public float alpha { get; set; } = 1f;
-		public bool interactable { get; set; } = true;
 		public bool blocksRaycasts { get; set; } = true;
 	}
 
 	public class Renderer : Component
 	{
 		public bool enabled { get; set; } = true;
-		public string sortingLayerName { get; set; } = "Default";
-		public int sortingOrder { get; set; }
 
 		/// <summary>World-space box; a plain renderer is a point at its position.</summary>
 		public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
@@ -94,7 +88,6 @@ namespace UnityEngine
 	public sealed class SpriteRenderer : Renderer
 	{
 		public Sprite sprite { get; set; }
-		public Color color { get; set; } = Color.white;
 
 		/// <summary>The sprite's rect in units (pixelsPerUnit), scaled, centred on the position.</summary>
 		public override Bounds bounds
@@ -124,7 +117,6 @@ namespace UnityEngine
 
 		public Texture2D texture { get { return m_Texture; } }
 		public Rect rect { get { return m_Rect; } }
-		public Vector2 pivot { get { return m_Pivot; } }
 		public float pixelsPerUnit { get { return m_PixelsPerUnit; } }
 
 		/// <summary>Null (with an error logged) when the rect lies outside a texture whose size is known, as Unity refuses it.</summary>
@@ -149,10 +141,8 @@ namespace UnityEngine
 
 	public enum TextureFormat
 	{
-		Alpha8 = 1,
 		RGB24 = 3,
-		RGBA32 = 4,
-		ARGB32 = 5
+		RGBA32 = 4
 	}
 
 	public class Texture : Object

@@ -23,11 +23,6 @@ namespace UnityEngine
 			return (T)Load(path, typeof(T));
 		}
 
-		public static Object Load(string path)
-		{
-			return Load(path, typeof(Object));
-		}
-
 		/// <summary>What the host put at path (Engine.AddResource), else an image file under Resources/; a component type is looked up on a GameObject asset. Missing: null.</summary>
 		public static Object Load(string path, Type systemTypeInstance)
 		{
@@ -59,11 +54,6 @@ namespace UnityEngine
 			var result = new T[all.Length];
 			Array.Copy(all, result, all.Length);
 			return result;
-		}
-
-		public static Object[] LoadAll(string path)
-		{
-			return LoadAll(path, typeof(Object));
 		}
 
 		/// <summary>Every asset at or below the folder path (host-registered first, then image files), of the type.</summary>
@@ -162,7 +152,6 @@ namespace UnityEngine
 	public class AsyncOperation : YieldInstruction
 	{
 		public bool isDone { get { return true; } }
-		public float progress { get { return 1f; } }
 	}
 
 	/// <summary>Reads local files (file:// URLs or plain paths) at once; anything else fails with an error.</summary>
@@ -195,13 +184,9 @@ namespace UnityEngine
 				m_Error = "Couldn't open file " + path + ": " + e.Message;
 			}
 		}
-
-		public string url { get { return m_Url; } }
 		public bool isDone { get { return true; } }
-		public float progress { get { return 1f; } }
 		public string error { get { return m_Error; } }
 		public byte[] bytes { get { return m_Bytes ?? new byte[0]; } }
-		public string text { get { return m_Bytes == null ? "" : Encoding.UTF8.GetString(m_Bytes); } }
 
 		public Texture2D texture
 		{
@@ -232,19 +217,6 @@ namespace UnityEngine
 		public void AddField(string fieldName, string value)
 		{
 			fields.Add(new KeyValuePair<string, string>(fieldName, value));
-		}
-
-		public byte[] data
-		{
-			get
-			{
-				var parts = new List<string>();
-				foreach (var f in fields)
-				{
-					parts.Add(WWW.EscapeURL(f.Key) + "=" + WWW.EscapeURL(f.Value));
-				}
-				return Encoding.UTF8.GetBytes(string.Join("&", parts));
-			}
 		}
 	}
 }

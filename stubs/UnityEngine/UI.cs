@@ -68,7 +68,6 @@ namespace UnityEngine.UI
 
 	public class Shadow : BaseMeshEffect
 	{
-		public Color effectColor { get; set; } = new Color(0f, 0f, 0f, 0.5f);
 	}
 
 	public class Outline : Shadow
@@ -78,7 +77,6 @@ namespace UnityEngine.UI
 	public class ScrollRect : UIBehaviour
 	{
 		public RectTransform content { get; set; }
-		public bool horizontal { get; set; } = true;
 		public bool vertical { get; set; } = true;
 	}
 }
