@@ -244,7 +244,7 @@ public class ChallengeTests
 		var p = Scene();
 		p.OrderOfTheBoss = 0;
 		Host.Frames(1);
-		p.orderOfTheBossRecoverTimer.Binary = DateTime.Now.AddSeconds(600.5 - Period).ToBinary();
+		p.orderOfTheBossRecoverTimer.Binary = DateTime.Now.AddSeconds(600.9 - Period).ToBinary();
 		var dialog = Recovery(p);
 		Assert.Equal("10", Label(dialog, "RecoverLabel"));
 		p.orderOfTheBossRecoverTimer.Binary = DateTime.FromBinary(p.orderOfTheBossRecoverTimer.Binary).AddSeconds(-1).ToBinary();

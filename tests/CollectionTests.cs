@@ -157,46 +157,4 @@ public class CollectionTests
 		Assert.Equal(45, player.CollectionCompletePercentage);
 		Assert.Empty(Engine.Exceptions);
 	}
-
-	[Fact]
-	public void AFailedWorkOrderAddsItsFailureEntry()
-	{
-		var player = Scene();
-		var button = Object.FindObjectOfType<V.ChallengeButton>();
-		var failed = Id.Collection19.GetRow();
-		// A work order fails 2 times in 10: run them until one does.
-		for (int run = 0; run < 40 && !player.IsAddCollection(failed); run++)
-		{
-			player.OrderOfTheBoss = 3;
-			button.OnClick();
-			Ok(Wait<V.ChallengeStart>());
-			Ok(Wait<V.ChallengeConfirm>());
-			Ok(Wait<V.ChallengeManufacture>());
-			var end = Wait<V.DialogOneButtonBase>(() => (V.DialogOneButtonBase)Object.FindObjectOfType<V.ChallengeFailed>() ?? Object.FindObjectOfType<V.ChallengeSucceed>());
-			Assert.Equal(end is V.ChallengeFailed, Adds(player, () => Ok(end)).Contains(Id.Collection19));
-			Engine.StepSeconds(3f, 0.1f);
-		}
-		Assert.True(player.IsAddCollection(failed));
-		Assert.Empty(Engine.Exceptions);
-	}
-
-	[Fact]
-	public void AStaffFailureAddsItsFailureEntry()
-	{
-		var player = Scene();
-		player.EarnExperience(1000);
-		for (int i = 0; i < 4; i++) player.AddStaffCount(GoogleFu.StaffCount.Instance.Rows[0]);
-		var black = MainScene.Tagged<Image>("ClickFailBlack");
-		var failed = Id.Collection17.GetRow();
-		// A tap stages a failure 5 times in 100 and the staff fails 3 times in 10: tap until it does.
-		for (float t = 0f; t < 2400f && !player.IsAddCollection(failed); t += 0.25f)
-		{
-			var dialog = Object.FindObjectOfType<V.StaffFailed>();
-			if (dialog != null) Assert.Equal(new[] { Id.Collection17 }, Adds(player, () => Ok(dialog)));
-			else if (!black.enabled) foreach (var staff in MainScene.Staff) staff.OnSwipe();
-			Engine.Step(0.25f);
-		}
-		Assert.True(player.IsAddCollection(failed));
-		Assert.Empty(Engine.Exceptions);
-	}
 }

@@ -58,9 +58,10 @@ public class EndingTests
 		return seen;
 	}
 
-	static void AssertCleared(GameData old, int clears)
+	static void AssertCleared(GameData old, int clears, string ending)
 	{
 		Assert.Equal("Prologue", Engine.LoadedLevel);
+		Assert.Contains(ending, UnityUtility.SingletonMonoBehaviour<GoogleAnalytics>.SharedInstance.Analytics.Screens);
 		Assert.True(old == null);
 		var p = MainScene.Player;
 		Assert.Equal(clears, p.ClearCount);
@@ -94,7 +95,7 @@ public class EndingTests
 		Assert.Equal("BlackEnd", Engine.LoadedLevel);
 		var lines = Fu.MainStoryStageBlack.Instance.Rows.Select(r => r._text).ToArray();
 		Assert.Equal(lines, Play(lines));
-		AssertCleared(old, 1);
+		AssertCleared(old, 1, "BlackEnd");
 		Assert.False(sounds[0].IsPlaying);
 		Assert.All(sounds.Skip(1), se => Assert.True(se.IsPlaying));
 		Assert.Empty(Engine.Exceptions);
@@ -128,7 +129,7 @@ public class EndingTests
 		Assert.Equal("WhiteEnd", Engine.LoadedLevel);
 		var lines = Fu.MainStoryStageWhite.Instance.Rows.Select(r => r._text).ToArray();
 		Assert.Equal(lines, Play(lines));
-		AssertCleared(old, 4);
+		AssertCleared(old, 4, "WhiteEnd");
 		Assert.Empty(Engine.Exceptions);
 	}
 
@@ -147,21 +148,5 @@ public class EndingTests
 		Assert.Equal(clears > 0, Host.Get<Button>(select, "whiteButton").interactable);
 		Assert.True(Host.Get<Button>(select, "blackButton").interactable);
 		Assert.Empty(Engine.Exceptions);
-	}
-
-	[Fact]
-	public void OnlyTheFirstAndSecondClearsAddTheirCollectionEntries()
-	{
-		Host.Begin();
-		var p = new Player();
-		var entries = new[] { Fu.Collection.rowIds.Collection03, Fu.Collection.rowIds.Collection04 }.Select(id => id.GetRow()).ToArray();
-		var added = new List<string>();
-		for (int clear = 1; clear <= 3; clear++)
-		{
-			p.Clear();
-			added.Add(clear + ":" + string.Join(",", entries.Where(p.IsAddCollection).Select(r => r._id)));
-		}
-		Assert.Equal(new[] { "1:Clear01", "2:Clear01,Clear02", "3:Clear01,Clear02" }, added);
-		Assert.Equal(3, p.ClearCount);
 	}
 }

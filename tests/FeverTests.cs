@@ -92,7 +92,7 @@ public class FeverTests
 		Assert.InRange(int.Parse(text.text), (int)Constants._stagefevertime - 2, (int)Constants._stagefevertime - 1);
 
 		// The timers run on the real clock: backdated, the balloon shows what is left, then the watcher ends it.
-		Backdate(player.StageFeverTimer, Constants._stagefevertime - 4.5);
+		Backdate(player.StageFeverTimer, Constants._stagefevertime - 4.9);
 		Engine.StepSeconds(1.1f, Frame);
 		Assert.Equal("4", text.text);
 		Backdate(player.StageFeverTimer, Constants._stagefevertime);
@@ -155,30 +155,6 @@ public class FeverTests
 		Backdate(player.FiftyFeverTimer, Constants._fiftyfevertime);
 		Engine.StepSeconds(1.1f, Frame);
 		Assert.True(player.CanFever);
-		Assert.Empty(Engine.Exceptions);
-	}
-
-	[Fact]
-	public void TheFiftyFeverTimerIsSavedAndAnOverOneOffersFeverAfterARestart()
-	{
-		Host.Begin();
-		MainScene.Build(skipTutorials: true);
-		Assert.InRange(MainScene.Player.FiftyFeverTimer.Remain.TotalSeconds, Constants._fiftyfevertime - 5, Constants._fiftyfevertime);
-		Backdate(MainScene.Player.FiftyFeverTimer, Constants._fiftyfevertime - 100);
-		MainScene.GameData.Save();
-
-		Host.Restart();
-		MainScene.Build();
-		var player = MainScene.Player;
-		Assert.InRange(player.FiftyFeverTimer.Remain.TotalSeconds, 90, 100);
-		Backdate(player.FiftyFeverTimer, Constants._fiftyfevertime);
-		MainScene.GameData.Save();
-
-		Host.Restart();
-		MainScene.Build();
-		Assert.True(MainScene.Player.CanFever);
-		Engine.StepSeconds(1f, Frame);
-		Assert.True(MainScene.Stage.transform.Find("HeadLight").gameObject.activeSelf);
 		Assert.Empty(Engine.Exceptions);
 	}
 

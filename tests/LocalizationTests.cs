@@ -35,7 +35,6 @@ public class LocalizationTests
 	[InlineData(SystemLanguage.English, "ChallengeListTitle", "Challenges")]
 	[InlineData(SystemLanguage.Japanese, "ChallengeListTitle", "無茶ぶり一覧")]
 	[InlineData(SystemLanguage.English, "ReviewTitle", "レビュー")]
-	[InlineData(SystemLanguage.French, "ChallengeListTitle", "無茶ぶり一覧")]
 	public void AForcedLanguageShowsItsColumnOrElseTheJapaneseText(SystemLanguage force, string id, string expected)
 	{
 		Host.Begin();

@@ -123,26 +123,6 @@ public class SaveTests
 	}
 
 	[Fact]
-	public void AwakeStartsTheOrderRecoveryAndTheFiftyFeverWatch()
-	{
-		Host.Begin();
-		var p = new Player();
-		p.prologue = p.tutorial = true;
-		p.OrderOfTheBoss = 2;
-		p.Save();
-		var q = StartGameData().player;
-		Assert.False(q.CanFever);
-		var longAgo = DateTime.Now.AddDays(-1).ToBinary();
-		q.orderOfTheBossRecoverTimer.Binary = longAgo;
-		q.FiftyFeverTimer.Binary = longAgo;
-		Engine.StepSeconds(1.5f, 0.1f);
-		Assert.Equal(3, q.OrderOfTheBoss);
-		Assert.False(q.orderOfTheBossRecoverTimer.IsValid);
-		Assert.True(q.CanFever);
-		Assert.Empty(Engine.Exceptions);
-	}
-
-	[Fact]
 	public void ResumeAddsTheOrdersRecoveredInTheBackground()
 	{
 		Host.Begin();

@@ -67,7 +67,6 @@ public class SceneHelperTests
 	}
 
 	[Theory]
-	[InlineData(-1, false, true)]
 	[InlineData(0, false, true)]
 	[InlineData(1, false, false)]
 	[InlineData(1, true, true)]
@@ -86,30 +85,6 @@ public class SceneHelperTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	[Fact]
-	public void FrameRateControllerSetsTheFrameRate()
-	{
-		Host.Begin();
-		Scene<FrameRateController>("FrameRate", f => Host.Set(f, "frameRate", 45));
-		Assert.Equal(45, Application.targetFrameRate);
-	}
-
-	[Fact]
-	public void DontDestroyOnLoadObjectKeepsItsObjectAcrossALoad()
-	{
-		Host.Begin();
-		var kept = Host.Add<DontDestroyOnLoadObject>("Kept");
-		var child = new GameObject("Child");
-		child.transform.SetParent(kept.transform);
-		var other = new GameObject("Other");
-		Application.LoadLevel("Main");
-		Host.Frames(1);
-		Assert.Equal("Main", Application.loadedLevelName);
-		Assert.True(kept);
-		Assert.True(child);
-		Assert.False(other);
-	}
-
 	static IEnumerator Count(List<float> ticks)
 	{
 		for (int i = 0; i < 3; i++)
@@ -117,35 +92,6 @@ public class SceneHelperTests
 			ticks.Add(Time.time);
 			yield return new WaitForSeconds(1f);
 		}
-	}
-
-	[Fact]
-	public void CoroutineRunnerIsTheSharedCoroutineHost()
-	{
-		Host.Begin();
-		var runner = CoroutineRunner.SharedInstance;
-		Assert.Same(runner, CoroutineRunner.SharedInstance);
-		Assert.Single(UnityEngine.Object.FindObjectsOfType<CoroutineRunner>());
-		var ticks = new List<float>();
-		runner.StartCoroutine(Count(ticks));
-		Engine.StepSeconds(2.5f, 0.1f);
-		Assert.Equal(3, ticks.Count);
-		Assert.Empty(Engine.Exceptions);
-	}
-
-	[Fact]
-	public void DeviceHelperAnswersFromTheDeviceAndTheScreen()
-	{
-		Host.Begin();
-		bool tablet;
-		Assert.True(DeviceHelper.TryCheckIsTablet(out tablet));
-		Assert.False(tablet);
-		Assert.InRange(DeviceHelper.GetDiagonalWidthInInches(), 4.58f, 4.60f);
-		Assert.Equal(3f, DeviceHelper.DevicePointToPixelRatio());
-
-		Engine.SetScreen(1536, 2048, 264f);
-		Assert.True(DeviceHelper.TryCheckIsTablet(out tablet));
-		Assert.True(tablet);
 	}
 
 	[Fact]

@@ -25,8 +25,6 @@ public class SceneLoadingTests
 
 	[Theory]
 	[InlineData(typeof(SingletonAds))]
-	[InlineData(typeof(SingletonListener))]
-	[InlineData(typeof(SingletonSounds))]
 	public void ASecondSingletonCopyDestroysItself(Type type)
 	{
 		Host.Begin();

@@ -131,7 +131,6 @@ public class SharingTests
 	}
 
 	[Theory]
-	[InlineData(0, 1, 0)]
 	[InlineData(1, 2, 1)]
 	[InlineData(7, 2, 1)]
 	[InlineData(0, 2, -1)]

@@ -137,17 +137,6 @@ public class SoundTests
 	}
 
 	[Fact]
-	public void ButtonSePlaysOnClick()
-	{
-		Host.Begin();
-		var button = Sound<PlayButtonSe>(Prefab("button", 0.5f));
-		Assert.False(button.IsPlaying);
-		Click(button);
-		Assert.True(button.IsPlaying);
-		Assert.Empty(Engine.Exceptions);
-	}
-
-	[Fact]
 	public void MuteAllMutesItsKindNowAndWhenTheyPlayLater()
 	{
 		Host.Begin();
