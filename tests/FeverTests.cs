@@ -115,8 +115,11 @@ public class FeverTests
 		Assert.False(background.activeSelf);
 
 		Backdate(player.FiftyFeverTimer, Constants._fiftyfevertime);
-		Engine.StepSeconds(3f, Frame);
+		for (int i = 0; i < 90 && !background.activeSelf; i++) Host.Frames(1, Frame);
 		Assert.True(background.activeSelf);
+		// A tap on the slide finishes the typing line.
+		tutorial.OnClick();
+		Engine.StepSeconds(0.2f, Frame);
 		Assert.Equal(Localize.SharedInstance.GetText(GoogleFu.Localize.rowIds.TutorialFever), tutorial.text.text);
 		tutorial.OnClose();
 		Engine.StepSeconds(0.1f, Frame);

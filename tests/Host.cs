@@ -1,6 +1,7 @@
 // Test host: plays the part of Unity's scene host on the engine stand-in (fresh engine and save
 // folder per test, objects a scene would hold, serialized fields, frames).
 using System;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
@@ -10,10 +11,11 @@ using Xunit;
 
 public static class Host
 {
-	/// <summary>Clears the engine and points saved data and PlayerPrefs at a fresh folder.</summary>
+	/// <summary>Clears the engine, points saved data and PlayerPrefs at a fresh folder and sets no system language.</summary>
 	public static string Begin()
 	{
 		Engine.Reset();
+		CultureInfo.CurrentUICulture = CultureInfo.InvariantCulture;
 		Engine.Logging = false;
 		var dir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(dir);

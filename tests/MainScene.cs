@@ -371,8 +371,10 @@ public static class MainScene
 		Comp<Image>(staff, "Body/Image:I", typeof(V.StaffAnimationSkinning), typeof(V.ImagePoints)).sprite = Sprite("00_idle");
 
 		var sns = new[] { "Facebook:F", "Twitter:W", "Line:N", "Ok:B" };
-		Dialog(typeof(V.StaffFailed), new[] { "FailedImage:I", "!NextLabel:L", "CauseLabel:LO", "OkLabel:L", "Banner:I" }.Concat(sns).ToArray());
-		Dialog(typeof(V.ChallengeFailed), new[] { "FailedImage:I", "!NextLabel:L", "CauseLabel:L", "OkLabel:L", "Banner:I" }.Concat(sns).ToArray());
+		// The second page's label shows the current and next percentages and the bankruptcy BP.
+		foreach (var failed in new[] { Dialog(typeof(V.StaffFailed), new[] { "FailedImage:I", "!NextLabel:L", "CauseLabel:LO", "OkLabel:L", "Banner:I" }.Concat(sns).ToArray()),
+			Dialog(typeof(V.ChallengeFailed), new[] { "FailedImage:I", "!NextLabel:L", "CauseLabel:L", "OkLabel:L", "Banner:I" }.Concat(sns).ToArray()) })
+			Host.Set(failed.transform.Find("Background/NextLabel").GetComponent<TextLocalize>(), "defaultId", "FailedNext");
 		Dialog(typeof(V.ChallengeStart), "remainLabel:L", "Ok:B", "Cancel:B");
 		Dialog(typeof(V.ChallengeConfirm), "TitleLabel:L", "SerifLabel:L", "SuccessLabel:L", "BonusLabel:L", "ChallengeImage:I", "Ok:B", "Cancel:B");
 		Dialog(typeof(V.ChallengeCancel), "Ok:B", "Cancel:B");

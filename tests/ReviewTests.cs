@@ -134,7 +134,10 @@ public class ReviewTests
 		var view = ResultView();
 		Assert.Equal(2, ViewsUntilPopup(view));
 		Assert.Equal(Store, AndroidRateUsPopUp.Current.url);
-		Assert.Equal("ReviewReminder.Message", AndroidRateUsPopUp.Current.message);
+		var popup = AndroidRateUsPopUp.Current;
+		// The texts are Localization.csv's in its first language column.
+		Assert.Equal(new[] { "レビューのお願い", "楽しんでいただけたらレビューをお願いします", "レビューする", "あとで", "今後表示しない" },
+			new[] { popup.title, popup.message, popup.yes, popup.later, popup.no });
 		AndroidRateUsPopUp.Answer(answer);
 		Assert.Equal(state, PlayerPrefs.GetString("ReviewReminder_PreviousResult"));
 		Assert.Equal(0, PlayerPrefs.GetInt("ReviewReminder_TimesSinceReviewReminder"));

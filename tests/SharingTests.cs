@@ -53,10 +53,10 @@ public class SharingTests
 	}
 
 	[Theory]
-	[InlineData("Twitter", true)]
-	[InlineData("Facebook", true)]
-	[InlineData("Line", false)]
-	public void SnsDialogPostsAStageTextWithTheScreenshotEndsStageFeverAndAddsTheSnsCards(string name, bool fever)
+	[InlineData("Twitter", true, "投稿完了\nTwitterに投稿しました\n[OK]")]
+	[InlineData("Facebook", true, "投稿完了\nFacebookに投稿しました\n[OK]")]
+	[InlineData("Line", false, "送信完了\nLINEに送りました\n[OK]")]
+	public void SnsDialogPostsAStageTextWithTheScreenshotEndsStageFeverAndAddsTheSnsCards(string name, bool fever, string result)
 	{
 		Main(share: true);
 		if (fever) MainScene.Player.StageFever = true;
@@ -76,7 +76,8 @@ public class SharingTests
 		if (name == "Twitter") Assert.Equal((button.message, button.texture), AndroidTwitterManager.instance.Posts.Single());
 		if (name == "Facebook") Assert.Equal((button.message, button.texture), SPFacebook.instance.Posts.Single());
 		if (name == "Line") Assert.Equal("http://line.me/R/msg/text/?" + WWW.EscapeURL(button.message), Engine.OpenedUrls.Single());
-		Assert.Contains(name + ".PostSuccess.Message", log);
+		// The result message: Localization.csv's texts in its first language column.
+		Assert.Contains(result, log);
 		Assert.False(MainScene.Player.StageFever);
 		Assert.Equal(fever, MainScene.Player.CanFever);
 		Assert.All(sns, row => Assert.True(MainScene.Player.IsAddCollection(row)));

@@ -124,6 +124,9 @@ public class StageLoopTests
 			{
 				failed.OnOk();
 				Host.Frames(2);
+				// The second page: the current and next percentages and the stage's bankruptcy BP.
+				var next = string.Format(Localize.SharedInstance.GetText("FailedNext"), (int)row._percentages[0], (int)row._percentages[1], Fu.Stage.Instance.Rows[0]._bankruptbonusexperience);
+				Assert.Equal(next, failed.transform.Find("Background/NextLabel").GetComponent<Text>().text);
 				failed.OnOk();
 				Engine.StepSeconds(3f, Dt);
 				Assert.Equal(row._percentages[1], model.Percentage);

@@ -30,6 +30,7 @@ namespace Controllers
 			}
 
 			view.Play();
+			view.Click += this.HandleBackgroundClick;
 			ShowText(view.text, this.GetText(GoogleFu.Localize.rowIds.TutorialFever), false);
 			var close = false;
 			// The handler sets a local flag that the loop below polls each frame.
