@@ -16,10 +16,10 @@ public class PlaySound : MonoBehaviour {
 
   public float Volume {
     get {
-      return source.volume;
+      return Source.volume;
     }
     set {
-      source.volume = value;
+      Source.volume = value;
     }
   }
 

@@ -1,9 +1,13 @@
 using UnityEngine;
 
 public class Singleton<T> : MonoBehaviour where T : MonoBehaviour {
+  static T instance;
+
   void Awake() {
-    if (FindObjectsOfType<T>().Length != 1) {
+    if (instance != null && instance != this) {
       Destroy(gameObject);
+    } else {
+      instance = this as T;
     }
   }
 }

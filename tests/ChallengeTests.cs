@@ -92,10 +92,10 @@ public class ChallengeTests
 	[InlineData(true, false, 0.5)]
 	[InlineData(true, true, 0.8)]
 	[InlineData(false, false, 0.99)]
-	public void ASucceededChallengePaysItsRowOrTheTutorialReward(bool tutorial, bool doubleSales, double roll)
+	public void ASucceededChallengePaysItsRowOrTheTutorialReward(bool tutorial, bool doubleBp, double roll)
 	{
 		var p = Scene(tutorial);
-		p.DoubleEarnExperience = doubleSales;
+		p.DoubleEarnExperience = doubleBp;
 		var bp = p.Experience;
 		var sales = p.SalesAmount;
 		Button.OnClick();
@@ -113,8 +113,8 @@ public class ChallengeTests
 		Assert.False(Running);
 		var row = Fu.Challenge.Instance.Rows[0];
 		var constants = Fu.Constants.Instance.Rows[0];
-		Assert.Equal(bp + (tutorial ? row._succeedexperience : constants._tutorialearnexperience), p.Experience);
-		Assert.Equal(sales + (tutorial ? row._succeedsales * (doubleSales ? 2 : 1) : constants._tutorialearnsalesamount), p.SalesAmount);
+		Assert.Equal(bp + (tutorial ? row._succeedexperience * (doubleBp ? 2 : 1) : constants._tutorialearnexperience), p.Experience);
+		Assert.Equal(sales + (tutorial ? row._succeedsales : constants._tutorialearnsalesamount), p.SalesAmount);
 		Assert.Empty(Engine.Exceptions);
 	}
 
@@ -122,12 +122,17 @@ public class ChallengeTests
 	public void AFailedChallengeRaisesItsTierAndTheStageGoesBankrupt()
 	{
 		var p = Scene(stage: 2);
+		p.CanFever = true;
+		MainScene.Stage.OnBossClick();
 		var bp = p.Experience;
 		Button.OnClick();
 		Press(Dialog<V.ChallengeStart>().OnOk);
 		Roll(0.81);
 		Confirm();
 		var failed = Dialog<V.ChallengeFailed>();
+		// The fever ends while the dialog has faded the stage music out: only the fever music fades.
+		Engine.StepSeconds(Fu.Constants.Instance.Rows[0]._fevertime, 1f / 30f);
+		Assert.False(p.Fever || MainScene.Bgm("Fever").IsPlaying);
 		var row = Fu.Challenge.Instance.Rows[0];
 		Assert.Equal(Localize.SharedInstance.GetText(row._failedlocalizeid), Label(failed, "CauseLabel"));
 		Press(failed.OnOk);

@@ -58,6 +58,21 @@ public class EndingTests
 		return seen;
 	}
 
+	/// <summary>The player's event handlers that belong to a destroyed object (directly or through a lambda's closure).</summary>
+	static string[] DeadHandlers(Player p)
+	{
+		return typeof(Player).GetEvents()
+			.Select(e => Host.Get<System.Delegate>(p, e.Name)).Where(d => d != null)
+			.SelectMany(d => d.GetInvocationList())
+			.Where(d =>
+			{
+				var closure = d.Target == null ? null : d.Target.GetType().GetField("<>4__this");
+				var owner = (closure == null ? d.Target : closure.GetValue(d.Target)) as Object;
+				return (object)owner != null && owner == null;
+			})
+			.Select(d => d.Method.DeclaringType.FullName + "." + d.Method.Name).ToArray();
+	}
+
 	static void AssertCleared(GameData old, int clears, string ending)
 	{
 		Assert.Equal("Prologue", Engine.LoadedLevel);
@@ -93,6 +108,8 @@ public class EndingTests
 		select.OnBlack();
 		Engine.StepSeconds(3.5f, Dt);
 		Assert.Equal("BlackEnd", Engine.LoadedLevel);
+		// The Main scene is gone while its player lives on: none of its objects stays on the player's events.
+		Assert.Empty(DeadHandlers(p));
 		var lines = Fu.MainStoryStageBlack.Instance.Rows.Select(r => r._text).ToArray();
 		Assert.Equal(lines, Play(lines));
 		AssertCleared(old, 1, "BlackEnd");

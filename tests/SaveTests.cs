@@ -85,6 +85,11 @@ public class SaveTests
 		Engine.Pause(true);
 		data.ResetSaveData();
 		Engine.Pause(true);
+		Engine.Pause(false);
+		// The fresh player is hooked as the first was: its fever ends after the fever time.
+		data.player.Fever = true;
+		Engine.StepSeconds(Constants.Instance.Rows[0]._fevertime + 1f, 1f / 30f);
+		Assert.False(data.player.Fever);
 
 		Host.Restart();
 		var q = StartGameData().player;

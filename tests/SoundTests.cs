@@ -89,6 +89,8 @@ public class SoundTests
 	{
 		Host.Begin();
 		var bgm = Sound<PlayBgm>(Prefab("theme", 0f, true), "playOnStart", false);
+		// The source is made on first use, whichever member asks first.
+		bgm.Volume = 1f;
 		bgm.Play();
 		bool done = false;
 		bgm.Fade(1f, 0.2f, () => done = true);

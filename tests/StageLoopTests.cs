@@ -67,9 +67,14 @@ public class StageLoopTests
 		{
 			var p = Scene(spawn: 2);
 			p.DoubleEarnExperience = true;
+			Host.Frames(1);
+			var order = Children(MainScene.Stage.transform);
 			Engine.StepSeconds(8f, Dt);
 			var tapped = MainScene.Staff;
 			Assert.Equal(2, tapped.Length);
+			// Sorting by height moves only the staff: the stage's parts and each staff's parts keep their order.
+			Assert.Equal(order, Children(MainScene.Stage.transform));
+			Assert.All(tapped, s => Assert.Equal(new[] { "Body", "Balloon" }, Children(s.transform)));
 			foreach (var staff in tapped)
 			{
 				staff.OnClick();
@@ -81,8 +86,8 @@ public class StageLoopTests
 			var row = Fu.Staff.Instance.Rows[0];
 			Assert.All(tapped, s => Assert.True(s == null));
 			Assert.Equal(2, MainScene.Staff.Length);
-			Assert.Equal(2 * row._salesamount * 2, p.SalesAmount);
-			Assert.Equal(2 * row._experience, p.Experience);
+			Assert.Equal(2 * row._salesamount, p.SalesAmount);
+			Assert.Equal(2 * row._experience * 2, p.Experience);
 			Assert.Equal(2, p.GetStaff(Fu.Staff.rowIds.Staff01).ClickCount);
 
 			var header = UnityEngine.Object.FindObjectOfType<V.Header>();
@@ -94,6 +99,28 @@ public class StageLoopTests
 			var graph = UnityEngine.Object.FindObjectOfType<CenterGraph>();
 			Assert.Equal(p.PercentageSalesAmount, Host.Get<Image>(graph, "blackMeter").fillAmount);
 			Assert.Equal(p.WhiteCompanyPercentageSalesAmount, Host.Get<Image>(graph, "whiteMeter").fillAmount);
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
+	static string[] Children(Transform t)
+	{
+		return Enumerable.Range(0, t.childCount).Select(i => t.GetChild(i).name).ToArray();
+	}
+
+	[Fact]
+	public void AStaffTappedBeforeItHasSettledStillCarriesTheJob()
+	{
+		using (new Rolls(0))
+		{
+			var p = Scene();
+			for (int i = 0; i < 300 && MainScene.Staff.Length == 0; i++) Host.Frames(1);
+			var staff = MainScene.Staff.Single();
+			Assert.Null(staff.GetComponent<NavMeshAgent>());
+			staff.OnClick();
+			Engine.StepSeconds(10f, Dt);
+			Assert.True(staff == null);
+			Assert.Equal(Fu.Staff.Instance.Rows[0]._salesamount, p.SalesAmount);
 			Assert.Empty(Engine.Exceptions);
 		}
 	}

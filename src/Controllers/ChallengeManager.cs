@@ -149,9 +149,9 @@ namespace Controllers {
 						if (UnityEngine.Random.Range (0f, 100f) <= challenge.Percentage) {
 							yield return StartCoroutine (SucceedDialog ());
 							// 経験値
-							player.EarnExperience (Row._succeedexperience);
+							player.EarnExperience (Row._succeedexperience * (player.DoubleEarnExperience ? 2 : 1));
 							// 売り上げ
-							player.SalesAmount += Row._succeedsales * (player.DoubleEarnExperience ? 2 : 1);
+							player.SalesAmount += Row._succeedsales;
 						} else {
 							yield return StartCoroutine (FailedDialog ());
 							// 難易度アップ

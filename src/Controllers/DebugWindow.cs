@@ -66,9 +66,20 @@ namespace Controllers {
 			}
 
 			// The panel closes on every stage change, so it is never left open across stages.
-			player.UpdateStage += (object sender, EventArgs e) => {
-				OnClose();
-			};
+			player.UpdateStage += HandleUpdateStage;
+		}
+
+		void OnDestroy()
+		{
+			if(player != null)
+			{
+				player.UpdateStage -= HandleUpdateStage;
+			}
+		}
+
+		void HandleUpdateStage(object sender, EventArgs e)
+		{
+			OnClose();
 		}
 
 		#region Player

@@ -22,26 +22,41 @@ namespace Controllers {
 
 		void Start()
 		{
-			Player.UpdateFever += (sender, e) => {
-				if(Player.Fever)
-				{
-					// If fever is raised twice with no end in between, the first instance is
-					// replaced in the field and is never destroyed.
-					instance = Instantiate(prefab);
+			Player.UpdateFever += HandleUpdateFever;
 
-					instance.transform.SetParent(transform, false);
-				}
-				else
-				{
-					Destroy(instance);
-				}
-            };
+			Player.UpdateStage += HandleUpdateStage;
+		}
 
-			Player.UpdateStage += (sender, e) => {
-				// Destroy accepts a null instance, so a stage change with no fever running does
-				// nothing here.
+		void OnDestroy()
+		{
+			if(Player != null)
+			{
+				Player.UpdateFever -= HandleUpdateFever;
+				Player.UpdateStage -= HandleUpdateStage;
+			}
+		}
+
+		void HandleUpdateFever(object sender, System.EventArgs e)
+		{
+			if(Player.Fever)
+			{
+				// If fever is raised twice with no end in between, the first instance is
+				// replaced in the field and is never destroyed.
+				instance = Instantiate(prefab);
+
+				instance.transform.SetParent(transform, false);
+			}
+			else
+			{
 				Destroy(instance);
-			};
+			}
+		}
+
+		void HandleUpdateStage(object sender, System.EventArgs e)
+		{
+			// Destroy accepts a null instance, so a stage change with no fever running does
+			// nothing here.
+			Destroy(instance);
 		}
 	}
 }

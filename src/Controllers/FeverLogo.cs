@@ -19,12 +19,23 @@ namespace Controllers {
 
 		void Start()
 		{
-			Player.UpdateFever += (sender, e) => {
-				if(Player.Fever)
-				{
-					Cross();
-				}
-			};
+			Player.UpdateFever += HandleUpdateFever;
+		}
+
+		void OnDestroy()
+		{
+			if(Player != null)
+			{
+				Player.UpdateFever -= HandleUpdateFever;
+			}
+		}
+
+		void HandleUpdateFever(object sender, System.EventArgs e)
+		{
+			if(Player.Fever)
+			{
+				Cross();
+			}
 		}
 
 		/// <summary>

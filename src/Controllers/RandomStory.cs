@@ -40,6 +40,14 @@ namespace Controllers
             CreateStoryClassNames();
         }
 
+        void OnDestroy()
+        {
+            if (player != null)
+            {
+                player.UpdateSalesAmount -= HandleUpdateSalesAmount;
+            }
+        }
+
         void CreateStoryClassNames()
         {
             storyNames = new List<List<string>>();

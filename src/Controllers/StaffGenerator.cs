@@ -281,9 +281,10 @@ namespace Controllers {
 				return;
 			}
 
-			// The list also holds this object's own Transform, so SetSiblingIndex is called on it
-			// as well.
+			// Only the direct children are ordered; this object and the staff's own parts keep
+			// their places.
 			var staffs = new List<Transform>(GetComponentsInChildren<Transform>());
+			staffs.RemoveAll(one => one.parent != transform);
 
 			Comparison<Transform> comparer = (left, right) => {
 				// Children lower on screen get a higher sibling index, so they are drawn in front

@@ -31,6 +31,15 @@ namespace Controllers {
 			stageManager.BeforeFadeIn += HandleBeforeFadeIn;
 		}
 
+		void OnDestroy()
+		{
+			if(gameData != null)
+			{
+				gameData.player.UpdateStage -= HandleUpdateStage;
+				gameData.player.UpdateFever -= HandleUpdateFever;
+			}
+		}
+
 		void HandleUpdateFever (object sender, System.EventArgs e)
 		{
 			if(gameData.player.Fever)
@@ -43,9 +52,9 @@ namespace Controllers {
 			}
 			else
 			{
-				// When the stage music is already fading, it is not restarted; only the fever
-				// music is faded out.
-				if(currentBgm.IsFading == false)
+				// When the stage music is fading out or already gone, it is not restarted; only the
+				// fever music is faded out.
+				if(currentBgm != null && currentBgm.IsFading == false)
 				{
 					currentBgm.Play();
 
@@ -109,14 +118,19 @@ namespace Controllers {
 				return;
 			}
 
-			currentBgm.Fade(1f, 0f, () => {
-				currentBgm.Stop();
+			// The fading music is let go at once, so a stage faded in before the fade ends keeps
+			// the music it starts, even when that is this same music.
+			var bgm = currentBgm;
+			currentBgm = null;
+			bgm.Fade(1f, 0f, () => {
+				if(bgm != currentBgm)
+				{
+					bgm.Stop();
+				}
 
-				// Volume is set back to 1 after stopping, because the fade left it at 0 and the
+				// Volume is set back to 1 after the fade, because the fade left it at 0 and the
 				// next Play does not reset it.
-				currentBgm.Source.volume = 1f;
-
-				currentBgm = null;
+				bgm.Source.volume = 1f;
 			});
 		}
 	}

@@ -57,27 +57,8 @@ namespace Controllers
 
         void Start()
         {
-            gameData.player.UpdateFever += (sender, e) => {
-                if (gameData.player.Fever) {
-                    currentStage.ShowClock();
-                }
-                else {
-                    currentStage.HideClock();
-                }
-            };
-            gameData.player.FullSalesAmount += (sender, e) =>
-            {
-                fullSe.Play();
-                // On the last stage a full meter opens the ending choice instead of advancing, so
-                // no fade-out or stage change follows.
-                if (EndingSelect())
-                {
-                    return;
-                }
-
-                changeModelData = gameData.player.NextStage;
-                fade.FadeOut(Color.black, 1, FadeOutFinished);
-            };
+            gameData.player.UpdateFever += HandleUpdateFever;
+            gameData.player.FullSalesAmount += HandleFullSalesAmount;
             challengeManager.Bankrupt += (sender, e) =>
             {
                 changeModelData = gameData.player.Bankrupt;
@@ -98,6 +79,39 @@ namespace Controllers
             LoadStage();
 
             FadeIn();
+        }
+
+        void OnDestroy()
+        {
+            if (gameData != null)
+            {
+                gameData.player.UpdateFever -= HandleUpdateFever;
+                gameData.player.FullSalesAmount -= HandleFullSalesAmount;
+            }
+        }
+
+        void HandleUpdateFever(object sender, EventArgs e)
+        {
+            if (gameData.player.Fever) {
+                currentStage.ShowClock();
+            }
+            else {
+                currentStage.HideClock();
+            }
+        }
+
+        void HandleFullSalesAmount(object sender, EventArgs e)
+        {
+            fullSe.Play();
+            // On the last stage a full meter opens the ending choice instead of advancing, so
+            // no fade-out or stage change follows.
+            if (EndingSelect())
+            {
+                return;
+            }
+
+            changeModelData = gameData.player.NextStage;
+            fade.FadeOut(Color.black, 1, FadeOutFinished);
         }
 
         bool EndingSelect() {

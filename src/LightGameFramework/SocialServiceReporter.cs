@@ -27,7 +27,7 @@ namespace LightGameFramework
             }
         }
 
-        private void Destroy()
+        private void OnDestroy()
         {
             if(service != null)
             {

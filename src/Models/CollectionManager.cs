@@ -23,7 +23,8 @@ namespace Models
 		private void Start()
 		{
 			// Subscribes in Start rather than Awake so GameData.Awake has already created the
-			// Player; if the Player is later replaced, these handlers stay on the old instance.
+			// Player; if the Player is later replaced, these handlers stay on the old instance
+			// until OnDestroy removes them.
 			Player.UpdateStage += HandleUpdateStage;
 			Player.UpdateStaffSpawnCount += HandleUpdateStaffSpawnCount;
 			Player.UpdateStaffList += HandleUpdateStaffList;
@@ -31,6 +32,18 @@ namespace Models
 			Player.UpdateChallenges += HandleUpdateChallenges;
 			challengeManager.Bankrupt += HandleChallengeBankrupt;
 			stageManager.Bankrupt += HandleStaffBankrupt;
+		}
+		
+		private void OnDestroy()
+		{
+			if (Player != null)
+			{
+				Player.UpdateStage -= HandleUpdateStage;
+				Player.UpdateStaffSpawnCount -= HandleUpdateStaffSpawnCount;
+				Player.UpdateStaffList -= HandleUpdateStaffList;
+				Player.UpdateStaffClickCount -= HandleUpdateStaffClickCount;
+				Player.UpdateChallenges -= HandleUpdateChallenges;
+			}
 		}
 		
 		private void HandleUpdateStage(object sender, System.EventArgs e)

@@ -57,12 +57,12 @@ namespace Models
 			Debug.Log("OnApplication Pause " + pause);
 			if (pause)
 			{
-				// A reset is applied on the next pause: the fresh Player overwrites the saved
-				// data, but its events are not hooked as CreatePlayer would do.
+				// A reset is applied on the next pause: the fresh Player, hooked as in Awake,
+				// overwrites the saved data.
 				if (initSave)
 				{
 					initSave = false;
-					player = new Player();
+					CreatePlayer();
 				}
 				
 				Save();

@@ -631,9 +631,9 @@ namespace Models
 			var id = row.GetId();
 			if (addExperienceAndSalesAmount)
 			{
-				// Doubling applies to sales only; experience earned is never doubled here.
-				SalesAmount += row._salesamount * (doubleEarnExperience ? 2 : 1);
-				EarnExperience(row._experience);
+				// Doubling applies to experience only; sales are never doubled here.
+				SalesAmount += row._salesamount;
+				EarnExperience(row._experience * (doubleEarnExperience ? 2 : 1));
 			}
 			// Matches by row reference, while Contains(StaffRow) matches by Id.
 			var staff = staffs.Find(one =>

@@ -24,15 +24,12 @@ namespace UnityUtility
             return component.gameObject.GetOrAddComponent<T>();
         }
 
-        /// <summary>
-        /// Collider is 0, so testing it with a bitwise AND is always true. All equals Renderer.
-        /// </summary>
         [Flags]
         public enum BoundsSearchFlags
         {
-            Collider = 0,
-            Renderer = 1,
-            All = Renderer,
+            Collider = 1,
+            Renderer = 2,
+            All = Collider | Renderer,
         }
         /// <summary>
         /// Converts the world bounds into this transform's space; the size goes through the full
@@ -59,10 +56,10 @@ namespace UnityUtility
 
             // The component's own collider and renderer are skipped; only descendants count.
             var collider = component.GetComponent<Collider>();
-            // Colliders are always gathered, whatever the flags are.
+            // Colliders are gathered only when the flags ask for them.
             foreach (var descendant in component.GetComponentsInChildren<Collider>())
             {
-                if (descendant == collider || descendant.enabled == false)
+                if (descendant == collider || descendant.enabled == false || (flags & BoundsSearchFlags.Collider) == 0)
                 {
                     continue;
                 }

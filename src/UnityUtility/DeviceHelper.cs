@@ -13,7 +13,8 @@ namespace UnityUtility
             SCREENLAYOUT_SIZE_SMALL = 0x00000001,
             SCREENLAYOUT_SIZE_NORMAL = 0x00000002,
             SCREENLAYOUT_SIZE_LARGE = 0x00000003,
-            SCREENLAYOUT_SIZE_XLARGE = 0x00000004
+            SCREENLAYOUT_SIZE_XLARGE = 0x00000004,
+            SCREENLAYOUT_SIZE_MASK = 0x0000000f
         }
         #endregion
 
@@ -90,8 +91,7 @@ namespace UnityUtility
             {
                 var jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
                 var activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
-                // screenLayout is compared whole, with no mask applied, so a value carrying other
-                // bits falls to the default case.
+                // screenLayout also carries other bits; only its size bits are compared below.
                 layout = activity.Call<AndroidJavaObject>("getResources").Call<AndroidJavaObject>("getConfiguration").Get<int>("screenLayout");
             }
             catch
@@ -101,7 +101,7 @@ namespace UnityUtility
                 layout = 0;
             }
 
-            switch (layout)
+            switch (layout & (int)Configuration.SCREENLAYOUT_SIZE_MASK)
             {
                 case (int)Configuration.SCREENLAYOUT_SIZE_LARGE:
                 case (int)Configuration.SCREENLAYOUT_SIZE_XLARGE:

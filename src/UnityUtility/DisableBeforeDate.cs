@@ -4,8 +4,8 @@ using UnityEngine;
 namespace UnityUtility
 {
     /// <summary>
-    /// Deactivates this object until the set date. Only ignoreOnAndroid is checked before the date
-    /// test.
+    /// Deactivates this object until the set date, unless the flag of the running platform
+    /// (ignoreOnAndroid or ignoreOnIOS) is set.
     /// </summary>
     public class DisableBeforeDate : MonoBehaviour
     {
@@ -34,7 +34,9 @@ namespace UnityUtility
 
         private void Awake()
         {
-            if (ignoreOnAndroid == false)
+            var ignore = Application.platform == RuntimePlatform.Android ? ignoreOnAndroid
+                : Application.platform == RuntimePlatform.IPhonePlayer && ignoreOnIOS;
+            if (ignore == false)
             {
                 Execute();
             }

@@ -32,7 +32,17 @@ namespace Views {
 
     void Start() {
       player = UnityUtility.SingletonMonoBehaviour<Models.GameData>.SharedInstance.player;
-      player.UpdateOderOfTheBoss += (sender, e) => UpdateOrderOfTheBoss();
+      player.UpdateOderOfTheBoss += HandleUpdateOderOfTheBoss;
+      UpdateOrderOfTheBoss();
+    }
+
+    void OnDestroy() {
+      if (player != null) {
+        player.UpdateOderOfTheBoss -= HandleUpdateOderOfTheBoss;
+      }
+    }
+
+    void HandleUpdateOderOfTheBoss(object sender, System.EventArgs e) {
       UpdateOrderOfTheBoss();
     }
 

@@ -15,6 +15,8 @@ namespace Views
 		[ChildComponent("SalesMeterCurrent", false)]
 		Image salesMeter;
 
+		Models.Player player;
+
 		void Awake()
 		{
 			AttributeLoader.Load(this, true);
@@ -22,37 +24,60 @@ namespace Views
 
 		void Start()
 		{
-			var player = Models.GameData.SharedInstance.player;
+			player = Models.GameData.SharedInstance.player;
 
 			// Shows Repeat + 1, so a repeat count of 0 is displayed as 1.
 			repeatCount.Modify = text => string.Format(text, player.Repeat + 1);
 			repeatCount.UpdateText();
-			// These lambdas are never unsubscribed and hold this header for the player's lifetime.
-			player.UpdateRepeat += (sender, e) => {
-				repeatCount.UpdateText();
-			};
+			// The handlers are removed in OnDestroy, so the player does not hold this header.
+			player.UpdateRepeat += HandleUpdateRepeat;
 
 			stageName.text = Localize.SharedInstance.GetText(player.CurrentStageData._namelocalizeid);
 
-			player.UpdateStage += (sender, e) => {
-				stageName.text = Localize.SharedInstance.GetText(player.CurrentStageData._namelocalizeid);
-			};
+			player.UpdateStage += HandleUpdateStage;
 
 			bpLocalize.Modify = text => string.Format(text, player.Experience);
 			bpLocalize.UpdateText();
-			player.UpdateExperience += (sender, e) => {
-				bpLocalize.UpdateText();
-			};
+			player.UpdateExperience += HandleUpdateExperience;
 
-			player.UpdateSalesAmount += (sender, e) => {
-				var size = salesMeter.rectTransform.sizeDelta;
-				// The meter is 590 units at full; 0.5 gives 295. The value is assumed to be a 0..1
-				// fraction.
-				salesMeter.rectTransform.sizeDelta = new Vector2(590 * player.PercentageSalesAmount, size.y);
-			};
+			player.UpdateSalesAmount += HandleUpdateSalesAmount;
 			// Applies the current amount once, since the event fires only on later changes.
 			var s = salesMeter.rectTransform.sizeDelta;
 			salesMeter.rectTransform.sizeDelta = new Vector2(590 * player.PercentageSalesAmount, s.y);
+		}
+
+		void OnDestroy()
+		{
+			if (player != null)
+			{
+				player.UpdateRepeat -= HandleUpdateRepeat;
+				player.UpdateStage -= HandleUpdateStage;
+				player.UpdateExperience -= HandleUpdateExperience;
+				player.UpdateSalesAmount -= HandleUpdateSalesAmount;
+			}
+		}
+
+		void HandleUpdateRepeat(object sender, System.EventArgs e)
+		{
+			repeatCount.UpdateText();
+		}
+
+		void HandleUpdateStage(object sender, System.EventArgs e)
+		{
+			stageName.text = Localize.SharedInstance.GetText(player.CurrentStageData._namelocalizeid);
+		}
+
+		void HandleUpdateExperience(object sender, System.EventArgs e)
+		{
+			bpLocalize.UpdateText();
+		}
+
+		void HandleUpdateSalesAmount(object sender, System.EventArgs e)
+		{
+			var size = salesMeter.rectTransform.sizeDelta;
+			// The meter is 590 units at full; 0.5 gives 295. The value is assumed to be a 0..1
+			// fraction.
+			salesMeter.rectTransform.sizeDelta = new Vector2(590 * player.PercentageSalesAmount, size.y);
 		}
 	}
 }

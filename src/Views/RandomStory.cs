@@ -47,21 +47,31 @@ namespace Views
         private List<IGoogleFuRow> rows = new List<IGoogleFuRow>();
 
         /// <summary>
-        /// Fields are filled here, so they are usable before Start. Bonus mode hides the panel; the
-        /// lambda is never unsubscribed.
+        /// Fields are filled here, so they are usable before Start. Bonus mode hides the panel until
+        /// this panel is destroyed.
         /// </summary>
         private void Awake()
         {
             AttributeLoader.Load(this, true);
 
             textLabel.text = string.Empty;
-            Player.UpdateFever += (sender, e) =>
+            Player.UpdateFever += HandleUpdateFever;
+        }
+
+        private void OnDestroy()
+        {
+            if (Player != null)
             {
-                if (Player.Fever)
-                {
-                    Stop();
-                }
-            };
+                Player.UpdateFever -= HandleUpdateFever;
+            }
+        }
+
+        private void HandleUpdateFever(object sender, EventArgs e)
+        {
+            if (Player.Fever)
+            {
+                Stop();
+            }
         }
 
         public void Initialize(IGoogleFuDB story)

@@ -116,7 +116,11 @@ namespace Views
 			// the point at which it is added.
 			Player.UpdateFever += HandleUpdateFever;
 
-			StartCoroutine(firstCoroutine);
+			// A staff tapped while Start was still running is already working.
+			if(!IsWorkig)
+			{
+				StartCoroutine(firstCoroutine);
+			}
 		}
 
 		void OnDestroy()
@@ -268,8 +272,9 @@ namespace Views
 			balloon.sprite = balloons.GetRandomItem();
 			balloon.SetNativeSize();
 
-			// Stops the wandering loop before the carry routine begins.
-			StopAllCoroutines();
+			// Stops the wandering loop before the carry routine begins; Start, if it is still
+			// running, goes on and adds the agent that the carry routine waits for.
+			StopCoroutine(firstCoroutine);
 			StartCoroutine(_StartWorking());
 		}
 
@@ -302,7 +307,7 @@ namespace Views
 					yield return null;
 			}
 
-            // The carry speed of 5 is not 2, so the fever-end handler leaves it unchanged.
+            // The carry speed of 5 is neither 1 nor 2, so the fever handlers leave it unchanged.
             agent.speed = 5;
 			animator.SetTrigger(StaffState.Carry.ToString());
 			agent.SetDestination(hit.point);
@@ -351,8 +356,8 @@ namespace Views
 				yield return null;
 			}
 
-			// Resume always sets the animator speed to 1, even while fever is active.
-			animator.speed = 1f;
+			// Resume sets the animator back to the speed that fever gives.
+			animator.speed = Player.Fever ? 2 : 1;
 			agent.Resume();
 			spriteDirection.enabled = true;
 		}
@@ -362,7 +367,11 @@ namespace Views
 			if(Player.Fever)
 			{
 				animator.speed = 2f;
-				agent.speed = 2f;
+				// Only the walking speed of 1 is raised; the carry speed of 5 is kept.
+				if(agent.speed == 1f)
+				{
+					agent.speed = 2f;
+				}
 			}
 			else
 			{

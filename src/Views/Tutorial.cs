@@ -109,10 +109,11 @@ namespace Views
             var name = string.Format("tutorial_{0}.png", suffixes[index++]);
 
             #region path取得手段妥協
-            // The Editor needs a file URL for WWW; elsewhere the plain path is used.
+            // WWW needs a URL: a plain file path (Editor, iOS) gets the file scheme; a path that is
+            // already a URL (Android's jar:file://) is used as it is.
             var path = Application.streamingAssetsPath;
 
-            if (Application.isEditor)
+            if (!path.Contains("://"))
             {
                 path = "file://" + Application.streamingAssetsPath;
             }
@@ -141,6 +142,7 @@ namespace Views
             {
                 Debug.LogWarning(www.error);
             }
+            www.Dispose();
         }
 
         /// <summary>

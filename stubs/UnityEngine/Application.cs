@@ -7,6 +7,7 @@ namespace UnityEngine
 {
 	public enum RuntimePlatform
 	{
+		IPhonePlayer = 8,
 		Android = 11
 	}
 
@@ -22,8 +23,6 @@ namespace UnityEngine
 	{
 		/// <summary>The game's target platform.</summary>
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-
-		public static bool isEditor { get { return false; } }
 
 		public static int targetFrameRate { get; set; } = -1;
 

@@ -175,6 +175,11 @@ namespace UnityEngine
 				m_Error = "Could not resolve host: no network in this stand-in";
 				return;
 			}
+			else
+			{
+				m_Error = "Malformed URL: " + url;
+				return;
+			}
 			try
 			{
 				m_Bytes = File.ReadAllBytes(path);
