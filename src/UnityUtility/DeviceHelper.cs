@@ -98,7 +98,7 @@ namespace UnityUtility
             {
                 // Any exception gives 0, so the default case returns false and the size check
                 // takes over.
-                layout = 0;
+                layout = (int)Configuration.SCREENLAYOUT_SIZE_UNDEFINED;
             }
 
             switch (layout & (int)Configuration.SCREENLAYOUT_SIZE_MASK)
