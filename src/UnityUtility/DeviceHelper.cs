@@ -140,11 +140,11 @@ namespace UnityUtility
 
             AndroidJavaObject wm = jo.Call<AndroidJavaObject>("getWindowManager");
             AndroidJavaObject display = wm.Call<AndroidJavaObject>("getDefaultDisplay");
-            AndroidJavaObject mc = new AndroidJavaObject("android.util.DisplayMetrics");
-            display.Call("getMetrics", new object[] { mc });
+            AndroidJavaObject metrics = new AndroidJavaObject("android.util.DisplayMetrics");
+            display.Call("getMetrics", new object[] { metrics });
 
             // The value is Android's DisplayMetrics density, for example 2 on a 320 dpi screen.
-            ratioCache = mc.Get<float>("density");
+            ratioCache = metrics.Get<float>("density");
             return ratioCache;
         }
 
