@@ -80,9 +80,9 @@ namespace UnityUtility
         {
             if (setInactiveOnReturn == true)
             {
-                obj.gameObject.SetActive(false);
+                obj.SetActive(false);
             }
-            pool.Enqueue(obj.gameObject);
+            pool.Enqueue(obj);
             // Setting parent directly keeps world position.
             obj.transform.parent = this.gameObject.transform;
         }
