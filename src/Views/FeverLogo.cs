@@ -40,20 +40,20 @@ namespace Views
 
 			childTransform.transform.localPosition = start;
 
-			var i = new GoTween(childTransform, 0.3f, new GoTweenConfig().localPosition(middle));
-			var o = new GoTween(childTransform, 0.3f, new GoTweenConfig().localPosition(end));
+			var inTween = new GoTween(childTransform, 0.3f, new GoTweenConfig().localPosition(middle));
+			var outTween = new GoTween(childTransform, 0.3f, new GoTweenConfig().localPosition(end));
 
-			var c = new GoTweenChain();
+			var chain = new GoTweenChain();
 			// Timeline: 0.3 s in, 0.7 s hold, 0.3 s out, 1.3 s in all, then the logo destroys
 			// itself.
-			c.append(i)
+			chain.append(inTween)
 				.appendDelay(0.7f)
-				.append(o)
+				.append(outTween)
 				.setOnCompleteHandler(t => {
 					Destroy(gameObject);
 				});
 
-			c.play();
+			chain.play();
 		}
 	}
 }

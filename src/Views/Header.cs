@@ -42,8 +42,8 @@ namespace Views
 
 			player.UpdateSalesAmount += HandleUpdateSalesAmount;
 			// Applies the current amount once, since the event fires only on later changes.
-			var s = salesMeter.rectTransform.sizeDelta;
-			salesMeter.rectTransform.sizeDelta = new Vector2(590 * player.PercentageSalesAmount, s.y);
+			var size = salesMeter.rectTransform.sizeDelta;
+			salesMeter.rectTransform.sizeDelta = new Vector2(590 * player.PercentageSalesAmount, size.y);
 		}
 
 		void OnDestroy()

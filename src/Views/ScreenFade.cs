@@ -20,14 +20,14 @@ namespace Views
 			// blocking input.
 			image.color = color.WithA(1);
 
-			var i = Go.to(image, time, new GoTweenConfig().colorProp("color", color.WithA(0), false));
-			i.setOnCompleteHandler(t => {
+			var tween = Go.to(image, time, new GoTweenConfig().colorProp("color", color.WithA(0), false));
+			tween.setOnCompleteHandler(t => {
 				Debug.Log("FadeIn Finished");
 				image.enabled = false;
 				Finished();
 			});
 
-			i.play();
+			tween.play();
 		}
 
 		public void FadeOut(Color color, float time, Action Finished)
@@ -40,13 +40,13 @@ namespace Views
 			image.enabled = true;
 			image.color = color.WithA(0);
 
-			var o = Go.to(image, time, new GoTweenConfig().colorProp("color", color.WithA(1), false));
-			o.setOnCompleteHandler(t => {
+			var tween = Go.to(image, time, new GoTweenConfig().colorProp("color", color.WithA(1), false));
+			tween.setOnCompleteHandler(t => {
 				Debug.Log("FadeOut Finished");
 				Finished();
 			});
 
-			o.play();
+			tween.play();
 		}
 	}
 }
