@@ -43,9 +43,9 @@ namespace Views {
 
     public override void OnClick() {
       base.OnClick();
-      var prefab = Instantiate(collectionPrefab);
-      prefab.transform.SetParent(dialogCanvas);
-      prefab.transform.Reset();
+      var collection = Instantiate(collectionPrefab);
+      collection.transform.SetParent(dialogCanvas);
+      collection.transform.Reset();
       Debug.Log("BlackcardButton Click");
     }
   }

@@ -69,10 +69,10 @@ namespace Views
 			Type = type;
 		}
 
-		public void UpdateText(string prefix)
+		public void UpdateText(string suffix)
 		{
 			// Appends the given text after the type name with a space between them.
-			text.text = string.Format(Type.ToString() + " " + prefix);
+			text.text = string.Format(Type.ToString() + " " + suffix);
 		}
 
 		public void OnClick()

@@ -18,15 +18,15 @@ namespace Views
 		/// Sprites shared by every skin, keyed by prefab name and loaded once; a duplicate prefab
 		/// name would make Add throw.
 		/// </summary>
-		static Dictionary<string, Sprite> dict;
+		static Dictionary<string, Sprite> sprites;
 
 		string suffix;
 
 		void Awake()
 		{
-			if(dict == null)
+			if(sprites == null)
 			{
-				dict = new Dictionary<string, Sprite>();
+				sprites = new Dictionary<string, Sprite>();
 
 				foreach(var go in Resources.LoadAll<GameObject>(RESOURCES_PATH))
 				{
@@ -38,7 +38,7 @@ namespace Views
 
 						if(sprite != null)
 						{
-							dict.Add(go.name, sprite);
+							sprites.Add(go.name, sprite);
 						}
 					}
 				}
@@ -47,7 +47,7 @@ namespace Views
 
 		public void Load(StaffRow row)
 		{
-			int index = GoogleFu.Staff.Instance.Rows.FindIndex(comparer=>comparer.Equals(row));
+			int index = GoogleFu.Staff.Instance.Rows.FindIndex(other=>other.Equals(row));
 			index++;
 
 			// The suffix is the 1-based row position padded to two digits: row 0 gives "01", and a
@@ -55,7 +55,7 @@ namespace Views
 			suffix = index.ToString("00");
 
 			Sprite sprite;
-			if(dict.TryGetValue(suffix + IDLE, out sprite))
+			if(sprites.TryGetValue(suffix + IDLE, out sprite))
 			{
 				image.sprite = sprite;
 				image.rectTransform.sizeDelta = image.sprite.rect.size * 5f;
@@ -67,7 +67,7 @@ namespace Views
 			Sprite sprite;
 			// Each frame, the first two characters of the animator's current sprite name are
 			// replaced with this staff's suffix, so one animation can serve every skin.
-			if(dict.TryGetValue(suffix + image.sprite.name.Substring(2), out sprite))
+			if(sprites.TryGetValue(suffix + image.sprite.name.Substring(2), out sprite))
 			{
 				image.sprite = sprite;
 			}

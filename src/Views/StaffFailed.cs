@@ -66,10 +66,10 @@ namespace Views
 
 			// The fade runs first and the scale to 4x follows, because the chain plays its tweens
 			// in sequence. The banner animation takes 2 seconds in all.
-			var posTween = new GoTween(banner.transform, 1f, new GoTweenConfig().scale(new Vector3(4f, 4f, 1f), false).setEaseType(GoEaseType.CircOut));
+			var scaleTween = new GoTween(banner.transform, 1f, new GoTweenConfig().scale(new Vector3(4f, 4f, 1f), false).setEaseType(GoEaseType.CircOut));
 			var alphaTween = new GoTween(banner, 1f, new GoTweenConfig().colorProp("color", new Color(1f, 1f, 1f, 0.75f), false).setEaseType(GoEaseType.CircOut));
 			var chain = new GoTweenChain();
-			chain.append(alphaTween).append(posTween);
+			chain.append(alphaTween).append(scaleTween);
 			chain.play();
 
 			// The second sound effect plays 1 second in, when the fade ends and the scaling
