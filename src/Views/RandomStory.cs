@@ -85,8 +85,8 @@ namespace Views
             rows.Clear();
             // Row names are read by reflection from a public field named rowNames, so the sheet
             // class must declare that field as a string array.
-            var strings = (string[])((object)story).GetType().GetField("rowNames").GetValue(story);
-            foreach (var line in strings)
+            var rowNames = (string[])story.GetType().GetField("rowNames").GetValue(story);
+            foreach (var line in rowNames)
             {
                 rows.Add(story.GetGenRow(line));
             }
@@ -134,11 +134,11 @@ namespace Views
         /// </summary>
         private void SetFace(IGoogleFuRow row, Image face, UnityEngine.UI.Text name, string faceId, bool enable)
         {
-            var text = row.GetStringData(faceId);
-            if (string.IsNullOrEmpty(text) == false)
+            var imageName = row.GetStringData(faceId);
+            if (string.IsNullOrEmpty(imageName) == false)
             {
-                face.sprite = ResourcesSpriteUtility.GetSpriteFromResourcesPrefab(RESOURCES_PATH, text);
-                var id = StoryStaffNames.Instance.GetId(text);
+                face.sprite = ResourcesSpriteUtility.GetSpriteFromResourcesPrefab(RESOURCES_PATH, imageName);
+                var id = StoryStaffNames.Instance.GetId(imageName);
                 name.text = StoryStaffNames.Instance.GetRow(id).GetLocalizeText();
             }
             face.gameObject.SetActive(face.sprite != null);
@@ -173,9 +173,9 @@ namespace Views
         {
             textLabel.text = string.Empty;
             // Enum.Parse throws if the cell is not exactly Left, Right, Both or None.
-            var td = (TalkDirection)Enum.Parse(typeof(TalkDirection), row.GetStringData(TALK_DIRECTION));
-            SetFace(row, leftFace, leftName, LEFT_IMAGE_NAME, td == TalkDirection.Left || td == TalkDirection.Both);
-            SetFace(row, rightFace, rightName, RIGHT_IMAGE_NAME, td == TalkDirection.Right || td == TalkDirection.Both);
+            var direction = (TalkDirection)Enum.Parse(typeof(TalkDirection), row.GetStringData(TALK_DIRECTION));
+            SetFace(row, leftFace, leftName, LEFT_IMAGE_NAME, direction == TalkDirection.Left || direction == TalkDirection.Both);
+            SetFace(row, rightFace, rightName, RIGHT_IMAGE_NAME, direction == TalkDirection.Right || direction == TalkDirection.Both);
 
             var text = row.GetStringData(TEXT);
             // Each character costs 0.1 seconds and a sound, so 20 characters take about 2 seconds
