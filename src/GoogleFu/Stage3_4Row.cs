@@ -9,7 +9,7 @@ namespace GoogleFu
 		public string _talkdirection;
 
 
-		private static System.Collections.Generic.Dictionary<string, int> _stringIndexMaps;
+		private static System.Collections.Generic.Dictionary<string, int> s_cachedColIDs;
 		public Stage3_4Row( string __text,  string __leftimagename,  string __rightimagename,  string __talkdirection ) 
 		{
 			_text = __text;

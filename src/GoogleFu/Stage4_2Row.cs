@@ -18,7 +18,7 @@ namespace GoogleFu{
 		public string _rightimagename;
 		public string _talkdirection;
 
-		private static Dictionary<string, int> _headerIDToIndex;
+		private static Dictionary<string, int> s_cachedColIDs;
 		
 		public Stage4_2Row(string __text, string __leftimagename, string __rightimagename, string __talkdirection)
 		{

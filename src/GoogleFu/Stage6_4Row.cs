@@ -13,7 +13,7 @@ namespace GoogleFu{
 	public string _rightimagename;
 	public string _talkdirection;
   
-  private static Dictionary<string, int> _columns;
+  private static Dictionary<string, int> s_cachedColIDs;
   public Stage6_4Row(string __text, string __leftimagename, string __rightimagename, string __talkdirection) {
    _text = __text;
 		_leftimagename = __leftimagename;
