@@ -22,7 +22,7 @@ namespace Controllers {
 		Text numberOfStaffLabel;
 		
 		[LSLib.ChildComponent ("InstructionLabel", false)]
-		Text instractionLabel;
+		Text instructionLabel;
 		
 		[LSLib.ChildComponent ("headerLabel", false)]
 		Text headerLabel;

@@ -98,14 +98,14 @@ namespace Controllers {
 							player.videoRecoverTimer.Start ();
 						} else {
 							var addCount = false;
-							var intertateial = Instantiate (videoFailedInterstitialPrefab) as GoogleAdsInterstitialAd;
-							intertateial.OnInterstitialDidShow += (object _sender, EventArgs _e) => { 
+							var interstitial = Instantiate (videoFailedInterstitialPrefab);
+							interstitial.OnInterstitialDidShow += (object _sender, EventArgs _e) => { 
 								Debug.Log ("interstitial show insterd of video");
 								player.OrderOfTheBoss++;
 								addCount = true;
 							};
 							// 表示中断もカウントを足す
-							intertateial.OnInterstitialFinished += (object _sender, EventArgs _e) => { 
+							interstitial.OnInterstitialFinished += (object _sender, EventArgs _e) => { 
 								Debug.Log ("interstitial finished insterd of video " + addCount);
 								if (!addCount) {
 									player.OrderOfTheBoss++;
@@ -175,10 +175,10 @@ namespace Controllers {
 		/// Dialogs become children of this manager and have their transform reset.
 		/// </summary>
 		T CreateDialog<T> (T prefab) where T : MonoBehaviour {
-			T t = prefab.Instantiate<T> ();
-			t.transform.SetParent (transform);
-			t.transform.Reset ();
-			return t;
+			T dialog = prefab.Instantiate<T> ();
+			dialog.transform.SetParent (transform);
+			dialog.transform.Reset ();
+			return dialog;
 		}
 		IEnumerator RecoveryDialog () {
 			var dialog = CreateDialog<ChallengeRecovery> (recoveryPrefab);
