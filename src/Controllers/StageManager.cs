@@ -121,9 +121,9 @@ namespace Controllers
                 Debug.Log("Can go to EndingSelect " + gameData.player.PercentageSalesAmount);
                 if (gameData.player.PercentageSalesAmount == 1) {
                     gameData.player.Fever = false;
-                    var es = Instantiate(endingSelectPrefab);
-                    es.transform.SetParent(dialogCanvas, false);
-                    es.transform.Reset();
+                    var endingSelect = Instantiate(endingSelectPrefab);
+                    endingSelect.transform.SetParent(dialogCanvas, false);
+                    endingSelect.transform.Reset();
                     return true;
                 }
             }
