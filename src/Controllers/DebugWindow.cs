@@ -51,11 +51,10 @@ namespace Controllers {
 				instance.Initialize((Views.DebugItem.ItemType)item);
 
 				var evt = instance.GetType().GetEvent("Click");
-				var cls = GetType();
 
 				// Renaming a handler or an enum member breaks this lookup only at run time,
 				// because the method is found by the member's name as a string.
-				var method = cls.GetMethod(item.ToString(), BindingFlags.NonPublic | BindingFlags.Instance);
+				var method = GetType().GetMethod(item.ToString(), BindingFlags.NonPublic | BindingFlags.Instance);
 				var handler = Delegate.CreateDelegate(evt.EventHandlerType, this, method);
 
 				var addMethod = evt.GetAddMethod();

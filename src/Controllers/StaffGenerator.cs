@@ -47,9 +47,7 @@ namespace Controllers {
 
 		Player Player {
 			get {
-				var gameData = SingletonMonoBehaviour<GameData>.SharedInstance;
-
-				return gameData.player;
+				return SingletonMonoBehaviour<GameData>.SharedInstance.player;
 			}
 		}
 

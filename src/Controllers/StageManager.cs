@@ -132,7 +132,7 @@ namespace Controllers
 
         void LoadStage() {
             // Stage 3 becomes "Prefabs/Stage03"; the two-digit format must match the prefab names.
-            var path = "Prefabs/" + "Stage" + gameData.player.Stage.ToString("00");
+            var path = "Prefabs/Stage" + gameData.player.Stage.ToString("00");
             var stagePrefab = Resources.Load<Views.Stage>(path);
             currentStage = Instantiate(stagePrefab);
 

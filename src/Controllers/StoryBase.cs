@@ -83,7 +83,7 @@ namespace Controllers
             var text = data.text;
             var append = data.append;
             StringBuilder builder = new StringBuilder();
-            Debug.Log(String.Concat("_ShowText"));
+            Debug.Log("_ShowText");
             click = false;
             if (!append)
             {

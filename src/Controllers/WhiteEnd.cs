@@ -28,8 +28,7 @@ namespace Controllers
 
 		private void Awake()
 		{
-			GoogleAnalytics googleAnalytics = UnityUtility.SingletonMonoBehaviour<GoogleAnalytics>.SharedInstance;
-			googleAnalytics.Analytics.TrackAppview("WhiteEnd");
+			UnityUtility.SingletonMonoBehaviour<GoogleAnalytics>.SharedInstance.Analytics.TrackAppview("WhiteEnd");
 		}
 
 		/// <summary>
