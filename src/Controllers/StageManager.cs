@@ -121,9 +121,9 @@ namespace Controllers
                 Debug.Log("Can go to EndingSelect " + gameData.player.PercentageSalesAmount);
                 if (gameData.player.PercentageSalesAmount == 1) {
                     gameData.player.Fever = false;
-                    var es = Instantiate(endingSelectPrefab);
-                    es.transform.SetParent(dialogCanvas, false);
-                    es.transform.Reset();
+                    var endingSelect = Instantiate(endingSelectPrefab);
+                    endingSelect.transform.SetParent(dialogCanvas, false);
+                    endingSelect.transform.Reset();
                     return true;
                 }
             }
@@ -132,7 +132,7 @@ namespace Controllers
 
         void LoadStage() {
             // Stage 3 becomes "Prefabs/Stage03"; the two-digit format must match the prefab names.
-            var path = "Prefabs/" + "Stage" + gameData.player.Stage.ToString("00");
+            var path = "Prefabs/Stage" + gameData.player.Stage.ToString("00");
             var stagePrefab = Resources.Load<Views.Stage>(path);
             currentStage = Instantiate(stagePrefab);
 
