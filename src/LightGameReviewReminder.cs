@@ -76,12 +76,12 @@ public class LightGameReviewReminder : MonoBehaviour
 
     IEnumerator CR_Show()
     {
-        ResultViewController rvc = FindObjectOfType(typeof(ResultViewController)) as ResultViewController;
-        if (rvc != null)
+        ResultViewController resultViewController = FindObjectOfType(typeof(ResultViewController)) as ResultViewController;
+        if (resultViewController != null)
         {
             // Scores below minScore neither count nor show the popup. Without a
             // ResultViewController the score check is skipped.
-            if (rvc.Score < minScore)
+            if (resultViewController.Score < minScore)
             {
                 yield break;
             }

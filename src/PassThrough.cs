@@ -28,8 +28,8 @@ public class PassThrough : MonoBehaviour {
     RectTransformUtility.ScreenPointToLocalPointInRectangle(rectTransform, Input.mousePosition, Camera.main, out localpos);
 
     // 透明判定
-    var p = new Vector2((int)localpos.x + (int)rectTransform.sizeDelta.x / 2, (int)localpos.y + (int)rectTransform.sizeDelta.y / 2);
-    Color col = image.sprite.texture.GetPixel((int)p.x / 4, (int)p.y / 4);
+    var point = new Vector2((int)localpos.x + (int)rectTransform.sizeDelta.x / 2, (int)localpos.y + (int)rectTransform.sizeDelta.y / 2);
+    Color col = image.sprite.texture.GetPixel((int)point.x / 4, (int)point.y / 4);
     if (col.a == 0f) {
       // paththrough
       canvasGroup.blocksRaycasts = false;

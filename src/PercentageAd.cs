@@ -32,14 +32,14 @@ public class PercentageAd : MonoBehaviour {
 		google.SetActive (true);
 	}
 	void Zucks () {
-		GameObject z = null;
+		GameObject zucks = null;
 		// Only the Android object is ever used here; the iOS field is not read.
-		z = zucksAndroid;
+		zucks = zucksAndroid;
 		Debug.Log ("@@@ PercentageAd zucks");
-		if (z == null) {
+		if (zucks == null) {
 			Debug.LogWarning ("@@@ PercentageAd Don't support platform");
 		} else {
-			z.SetActive (true);
+			zucks.SetActive (true);
 		}
 	}
 }

@@ -123,10 +123,10 @@ public class PlaySound : MonoBehaviour {
 
   IEnumerator _Fade(float time, float to, Action finished) {
     var current = Source.volume;
-    var millisecondPerVolume = (to - current) / time;
+    var volumePerSecond = (to - current) / time;
     float t = 0;
     while (t < time) {
-      Source.volume = current + millisecondPerVolume * t;
+      Source.volume = current + volumePerSecond * t;
       yield return null;
       t += Time.deltaTime;
     }

@@ -32,8 +32,8 @@ public class Review : MonoBehaviour {
 	public event EventHandler Finished;
 
 	string GetBundleIdentifier () {
-		var up = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
-		var currentActivity = up.GetStatic<AndroidJavaObject> ("currentActivity");
+		var unityPlayer = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
+		var currentActivity = unityPlayer.GetStatic<AndroidJavaObject> ("currentActivity");
 		return currentActivity.Call<string> ("getPackageName");
 	}
 
@@ -55,8 +55,8 @@ public class Review : MonoBehaviour {
 		string no          = Localize.SharedInstance.GetText (GoogleFu.Localize.rowIds.ReviewNo_android);
 		string decline     = Localize.SharedInstance.GetText (GoogleFu.Localize.rowIds.ReviewDecline_android);
 		
-		var p = AndroidRateUsPopUp.Create (title, description, AndroidStoreURL, yes, no, decline);
-		p.OnComplete = (result) => {
+		var popup = AndroidRateUsPopUp.Create (title, description, AndroidStoreURL, yes, no, decline);
+		popup.OnComplete = (result) => {
 			Debug.Log (result);
 			switch (result) {
 			// Remind leaves the key unset so the prompt can appear after a later story end.

@@ -9,25 +9,25 @@ public class TutorialSibling : MonoBehaviour {
     var others = new List<RectTransform>();
     var rectTransform = GetComponent<RectTransform>();
     for(int i = 0; i < transform.parent.childCount; i++) {
-      var t = transform.parent.GetChild(i).GetComponent<RectTransform>();
-      if(t.GetComponent<Tutorial>() || t.GetComponent<TutorialCollection>() || t.GetComponent<TutorialFever>()) {
-        tutorials.Add(t);
+      var child = transform.parent.GetChild(i).GetComponent<RectTransform>();
+      if(child.GetComponent<Tutorial>() || child.GetComponent<TutorialCollection>() || child.GetComponent<TutorialFever>()) {
+        tutorials.Add(child);
 
-      } else if (t != rectTransform) {
-        others.Add(t);
+      } else if (child != rectTransform) {
+        others.Add(child);
       }
     }
 
     if(tutorials.Count == 0) return;
 
     // tutorialがいたやつはsiblingIndexを0~とする
-    var i_ = 0;
-    rectTransform.SetSiblingIndex(i_++);
+    var siblingIndex = 0;
+    rectTransform.SetSiblingIndex(siblingIndex++);
     foreach (var t in tutorials) {
-      t.SetSiblingIndex(i_++);
+      t.SetSiblingIndex(siblingIndex++);
     }
     foreach (var o in others) {
-      o.SetSiblingIndex(i_++);
+      o.SetSiblingIndex(siblingIndex++);
     }
   }
 }

@@ -24,9 +24,9 @@ public class TwitterSocialServiceAndroid : ISocialService, ISocialServiceWithIma
         SA_Singleton<AndroidTwitterManager>.instance.addEventListener("post_succeeded", OnPostSuccess);
         SA_Singleton<AndroidTwitterManager>.instance.addEventListener("post_failed", OnPostFailed);
 
-        var langFWSetting = UnityUtility.SingletonScriptableObject<LightGameFrameworkSettings>.Instance;
-        var twitterAPIKey = langFWSetting.twitterAPIKey;
-        var twitterAPISecret = langFWSetting.twitterAPISecret;
+        var settings = UnityUtility.SingletonScriptableObject<LightGameFrameworkSettings>.Instance;
+        var twitterAPIKey = settings.twitterAPIKey;
+        var twitterAPISecret = settings.twitterAPISecret;
         // The key and secret come from the shared framework settings asset. Listeners are
         // registered before Init runs.
         SA_Singleton<AndroidTwitterManager>.instance.Init(twitterAPIKey, twitterAPISecret);
