@@ -27,7 +27,7 @@ namespace Ad {
 		/// <summary>
 		/// Set by the ad's Show event; an ad that never showed is kept rather than replaced.
 		/// </summary>
-		bool show;
+		bool shown;
 		bool block;
 		/// <summary>
 		/// Skips exactly one ad request after a purchase or review closes, so returning from it
@@ -110,7 +110,7 @@ namespace Ad {
 			// A shown ad still parented here is torn down; one not yet shown blocks the new
 			// request.
 			if (transform.childCount != 0) {
-				if (show) {
+				if (shown) {
 					for (int i = 0; i < transform.childCount; i++) {
 						Destroy (transform.GetChild (i).gameObject);
 					}
@@ -123,12 +123,12 @@ namespace Ad {
 			// Progress is saved before the ad takes over, in case the app is left while it shows.
 			Player.Save ();
 
-			show = false;
+			shown = false;
 			Debug.Log ("@@@ Interstitial " + prefab.name);
 			current = Instantiate (prefab) as AutoDestroyInterstitial;
 			current.transform.parent = transform;
 			current.Show += (sender, e) => {
-				show = true;
+				shown = true;
 			};
 			return true;
 		}

@@ -14,25 +14,25 @@ namespace LightGameFramework
         [SerializeField]
         private string snsKey;
 
-        private SNSButton service;
+        private SNSButton button;
 
         private void Start()
         {
-            service = GetComponent<SNSButton>();
+            button = GetComponent<SNSButton>();
             // Without an SNSButton on the same GameObject, no result messages are shown.
-            if(service != null)
+            if(button != null)
             {
-                service.OnPostSucceded += OnPostSucceeded;
-                service.OnPostFailed += OnPostFailed;
+                button.OnPostSucceded += OnPostSucceeded;
+                button.OnPostFailed += OnPostFailed;
             }
         }
 
         private void OnDestroy()
         {
-            if(service != null)
+            if(button != null)
             {
-                service.OnPostSucceded -= OnPostSucceeded;
-                service.OnPostFailed -= OnPostFailed;
+                button.OnPostSucceded -= OnPostSucceeded;
+                button.OnPostFailed -= OnPostFailed;
             }
         }
 
