@@ -18,7 +18,6 @@ public class ResultViewController : LightGameViewControllerBase
         // Stored as a float for the review reminder's minScore check. The label formats the
         // double, e.g. "{0:0.0}" turns 12.34 into "12.3".
         this.score = (float)score;
-        string scoreString = string.Format(format, score);
-        scoreLabel.text = scoreString;
+        scoreLabel.text = string.Format(format, score);
     }
 }

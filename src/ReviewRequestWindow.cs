@@ -86,8 +86,7 @@ public static class ReviewRequestWindow
 
     private static void ShowPlatformDependantRatePopup(ReviewRequestContext context)
     {
-        string Url = AndroidStoreURL;
-        AndroidRateUsPopUp popup = AndroidRateUsPopUp.Create(context.title, context.message, Url, context.rate, context.remind, context.decline);
+        AndroidRateUsPopUp popup = AndroidRateUsPopUp.Create(context.title, context.message, AndroidStoreURL, context.rate, context.remind, context.decline);
         // The handler removes this listener again, so each popup reports once.
         popup.addEventListener("complete", OnAndroidRateUsPopupClose);
     }

@@ -125,7 +125,7 @@ namespace Ad {
 
 			shown = false;
 			Debug.Log ("@@@ Interstitial " + prefab.name);
-			current = Instantiate (prefab) as AutoDestroyInterstitial;
+			current = Instantiate (prefab);
 			current.transform.parent = transform;
 			current.Show += (sender, e) => {
 				shown = true;
